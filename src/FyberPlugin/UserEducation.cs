@@ -1,0 +1,17 @@
+namespace FyberPlugin {
+
+	public enum UserEducation {
+		/// <summary>
+		/// other is 0, so an unset value reads as other, not none.
+		/// </summary>
+		other,
+		none,
+		high_school,
+		in_college,
+		some_college,
+		associates,
+		bachelors,
+		masters,
+		doctorate
+	}
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyBottomTexture
+    {
+        string bottomTexture { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyCliffTexture
+    {
+        string cliffTexture { get; set; }
+    }
+}

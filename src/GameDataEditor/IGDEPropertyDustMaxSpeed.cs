@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyDustMaxSpeed
+    {
+        float dustMaxSpeed { get; set; }
+    }
+}

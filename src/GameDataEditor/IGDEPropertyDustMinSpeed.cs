@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyDustMinSpeed
+    {
+        float dustMinSpeed { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyDustTexture
+    {
+        string dustTexture { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyEngineTorque
+    {
+        float EngineTorque { get; set; }
+    }
+}

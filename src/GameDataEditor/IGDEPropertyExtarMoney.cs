@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyExtarMoney
+    {
+        int extarMoney { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyFirstPurchaseIcon
+    {
+        string firstPurchaseIcon { get; set; }
+    }
+}

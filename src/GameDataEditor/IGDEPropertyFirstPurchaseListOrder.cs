@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyFirstPurchaseListOrder
+    {
+        int firstPurchaseListOrder { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyFirstPurchaseUnlock
+    {
+        string firstPurchaseUnlock { get; set; }
+    }
+}

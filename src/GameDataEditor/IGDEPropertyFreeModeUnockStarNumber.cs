@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyFreeModeUnockStarNumber
+    {
+        int FreeModeUnockStarNumber { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyFullStateSpeed
+    {
+        float fullStateSpeed { get; set; }
+    }
+}

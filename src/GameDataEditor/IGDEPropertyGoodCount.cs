@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyGoodCount
+    {
+        int goodCount { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyGroundTexture
+    {
+        string groundTexture { get; set; }
+    }
+}

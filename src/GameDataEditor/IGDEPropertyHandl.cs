@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyHandl
+    {
+        float handl { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyHandlAdd
+    {
+        float handlAdd { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyHighSpeed
+    {
+        float highSpeed { get; set; }
+    }
+}

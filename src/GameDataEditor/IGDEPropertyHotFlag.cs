@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyHotFlag
+    {
+        bool hotFlag { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyItemSkin
+    {
+        int itemSkin { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyLight
+    {
+        float light { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyNowLanLevel
+    {
+        int nowLanLevel { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyNowcar
+    {
+        string nowcar { get; set; }
+    }
+}

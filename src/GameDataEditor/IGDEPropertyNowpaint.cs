@@ -1,0 +1,10 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyNowpaint
+    {
+        /// <summary>
+        /// Same GDEItemData type as temppaint, so either can be assigned to the other.
+        /// </summary>
+        GDEItemData nowpaint { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyNumber
+    {
+        int number { get; set; }
+    }
+}

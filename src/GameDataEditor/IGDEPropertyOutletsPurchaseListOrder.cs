@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyOutletsPurchaseListOrder
+    {
+        int outletsPurchaseListOrder { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyPaykey
+    {
+        string paykey { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyPurchaseId
+    {
+        string purchaseId { get; set; }
+    }
+}

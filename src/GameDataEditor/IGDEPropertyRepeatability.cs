@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyRepeatability
+    {
+        int repeatability { get; set; }
+    }
+}

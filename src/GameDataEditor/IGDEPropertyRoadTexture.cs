@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyRoadTexture
+    {
+        string roadTexture { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySayYahooTargetSpeed
+    {
+        float sayYahooTargetSpeed { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySceneName
+    {
+        string sceneName { get; set; }
+    }
+}

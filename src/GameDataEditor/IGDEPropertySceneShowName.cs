@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySceneShowName
+    {
+        string sceneShowName { get; set; }
+    }
+}

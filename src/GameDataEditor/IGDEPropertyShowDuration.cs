@@ -1,0 +1,10 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyShowDuration
+    {
+        /// <summary>
+        /// Stored as int, so fractional durations cannot be represented.
+        /// </summary>
+        int showDuration { get; set; }
+    }
+}

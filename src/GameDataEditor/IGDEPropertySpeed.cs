@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySpeed
+    {
+        float speed { get; set; }
+    }
+}

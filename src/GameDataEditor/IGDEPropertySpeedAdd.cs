@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySpeedAdd
+    {
+        float speedAdd { get; set; }
+    }
+}

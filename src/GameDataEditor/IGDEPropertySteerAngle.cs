@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertySteerAngle
+    {
+        float SteerAngle { get; set; }
+    }
+}

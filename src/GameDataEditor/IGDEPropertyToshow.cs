@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyToshow
+    {
+        string toshow { get; set; }
+    }
+}

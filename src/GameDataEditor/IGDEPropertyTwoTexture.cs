@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyTwoTexture
+    {
+        string twoTexture { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyUpgradeItem
+    {
+        /// <summary>
+        /// Same GDEUnLockItemData type as unLockItem.
+        /// </summary>
+        GDEUnLockItemData upgradeItem { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    public interface IGDEPropertyViewImage
+    {
+        string viewImage { get; set; }
+    }
+}
