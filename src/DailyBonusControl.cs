@@ -222,7 +222,7 @@ public class DailyBonusControl : MonoBehaviour
                 FreshDayState();
 
                 NotificationCenter.DefaultCenter.PostNotification(this, "FreshCheckState");
-                OnGetReward();
+                if (OnGetReward != null) OnGetReward();
             });
         }
         else
@@ -236,7 +236,7 @@ public class DailyBonusControl : MonoBehaviour
                 FreshDayState();
 
                 NotificationCenter.DefaultCenter.PostNotification(this, "FreshCheckState");
-                OnGetReward();
+                if (OnGetReward != null) OnGetReward();
             });
         }
 

@@ -25,7 +25,8 @@ public enum TransformAdjustCalculation
 public enum UVRepeatDirection
 {
     Horizontal,//横向重复
-    Vertical//纵向重复
+    Vertical,//纵向重复
+    noRepeat
 }
 
 public enum PointDirectionType
@@ -110,5 +111,14 @@ public enum typeId
     dahezi,
     food,
     garage,
-    people
+    people,
+    ad,
+    insurance
+}
+
+public enum MissionGrade
+{
+    low,
+    medium,
+    high
 }

@@ -8,7 +8,7 @@ using PromotSystemLibrary;
 
 public class OilAddCanvas : SDKComponent
 {
-    public RewardWatchAdButton WatchReward;
+    public RewardWatchAdButtonItem WatchReward;
 
     public GameObject watchADsMask;
     public GameObject buyButtonMask;
@@ -194,7 +194,7 @@ public class OilAddCanvas : SDKComponent
 
         OnClose();
     }
-    void OnClickWatchVideo(RewardWatchAdButton target)
+    void OnClickWatchVideo(RewardWatchAdButtonItem target)
     {
         SDKManager.Instance().WatchRewardAd(target);
     }
@@ -205,6 +205,11 @@ public class OilAddCanvas : SDKComponent
         OilAdder.GetSington().postOnBuyOil = true;
         if (closeAction != null) { closeAction.Invoke(); }
         Destroy(gameObject);
+    }
+
+    void GoShop()
+    {
+        wSingleton<milaTor.Widget.WidgetManager>.Instance.Push(milaTor.Widget.WidgetName.ShopPanle, true, false, false, false);
     }
 
     //view all oil

@@ -108,7 +108,7 @@ public class TransformAdjust : MonoBehaviour
 		oldValue = CurrentValue;
 		switch (targetCaculation)
 		{
-			case TransformAdjustCalculation.plus:
+			case TransformAdjustCalculation.Addition:
 				{
 					// Local space and every Scale adjustment add the offset component by
 					// component. Self and World position or rotation instead go through Translate
