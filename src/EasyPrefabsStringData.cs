@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class EasyPrefabsStringData
+{
+    public string Name;
+    public string value;
+}

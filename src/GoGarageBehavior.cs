@@ -1,0 +1,8 @@
+public class GoGarageBehavior : StationBehavior
+{
+    public void GoGarage()
+    {
+        FinishStation();
+        Loading.LoadScene("Garage");
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// A level's park area where the rider gets off: the bike driving in, while this is enabled, ends
+/// that step of the level.
+/// </summary>
+public class ParkingGetOffArea : MonoBehaviour
+{
+    void OnTriggerEnter(Collider collider)
+    {
+        if (enabled && collider.tag == "Player")
+        {
+            FindObjectOfType<LevelCreator>().MotorBikeEndGetOff();
+        }
+    }
+}

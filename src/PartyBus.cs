@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// The job side of the player's bike: its bag, and whether the player drives it (first state) or
+/// a job scene holds it.
+/// </summary>
+public class PartyBus : MonoBehaviour
+{
+    public BagLoader bagloader;
+
+    public void SetFirstState(bool flag)
+    {
+        GetComponent<RMCRealisticMotorcycleController>().canControl = flag;
+    }
+}
