@@ -44,7 +44,18 @@ public static class Program
             case "call":
                 string[] tm = a[2].Split('.');
                 Component c = Get(a[1]).GetComponents<Component>().First(x => x.GetType().Name == tm[0]);
-                c.GetType().GetMethod(tm[1], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, null);
+                // Arguments after the method name pick the overload they fit; left-out optional ones take their defaults.
+                foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(m => m.Name == tm[1]))
+                {
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length < a.Length - 3 || ps.Skip(a.Length - 3).Any(p => !p.IsOptional)) continue;
+                    object[] args;
+                    try { args = ps.Select((p, i) => i + 3 < a.Length ? Convert.ChangeType(a[i + 3], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray(); }
+                    catch (FormatException) { continue; }
+                    object r = m.Invoke(c, args);
+                    if (m.ReturnType != typeof(void)) Console.WriteLine(tm[1] + " = " + Fmt(r));
+                    break;
+                }
                 EngineHost.Step();
                 break;
             default: Console.WriteLine("unknown command: " + a[0]); break;
@@ -61,6 +72,15 @@ public static class Program
         return go;
     }
 
+    // Lists item by item, a mesh by its counts, a material by its colour.
+    static string Fmt(object o)
+    {
+        if (o is Mesh m) return "Mesh (" + m.vertices.Length + " vertices, " + m.triangles.Length / 3 + " triangles)";
+        if (o is Material mat) return mat.name + " " + mat.color;
+        if (o is System.Collections.IEnumerable e && !(o is string)) return "[" + string.Join(", ", e.Cast<object>().Select(Fmt)) + "]";
+        return o == null || (o is UnityEngine.Object u && !u) ? "null" : o.ToString();
+    }
+
     static void ShowTree(Transform t, string parent)
     {
         if (!t.gameObject.activeSelf) return;
@@ -75,9 +95,12 @@ public static class Program
         Console.WriteLine(go.name + (go.activeSelf ? "" : " (inactive)"));
         foreach (Component c in go.GetComponents<Component>())
         {
-            Console.WriteLine("  " + c.GetType().Name);
+            Console.WriteLine("  " + c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""));
+            if (c is Transform t)
+                Console.WriteLine("    position = " + t.position + ", localPosition = " + t.localPosition + ", eulerAngles = " + t.eulerAngles
+                    + ", localScale = " + t.localScale + ", parent = " + (t.parent == null ? "none" : t.parent.name));
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-                Console.WriteLine("    " + f.Name + " = " + f.GetValue(c));
+                Console.WriteLine("    " + f.Name + " = " + Fmt(f.GetValue(c)));
         }
     }
 }

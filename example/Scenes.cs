@@ -141,7 +141,6 @@ public static partial class Scenes
         GameObject bike = Go("Bike", world);
         bike.tag = "Player";
         bike.AddComponent<Rigidbody>();
-        bike.AddComponent<BoxCollider>();
         rule.userCar = bike.AddComponent<RMCRealisticMotorcycleController>();
         rule.followCamera = Add<FollowCamera>("FollowCamera", world);
         foreach (string view in new[] { "Camera1", "3DuiCamera", "GiveThingRightCamera" })

@@ -44,6 +44,10 @@ public class CarParkGameRule : MonoBehaviour
 
     void Start()
     {
+        // From the first entry on, Cover shows its help.
+        PlayerPrefs.SetInt("isFirstEnterGame", 1);
+        NotificationCenter.DefaultCenter.AddObserver(this, "RideCar");
+        NotificationCenter.DefaultCenter.AddObserver(this, "UnRideCar");
         StartCoroutine(StartScene());
     }
 
@@ -71,6 +75,42 @@ public class CarParkGameRule : MonoBehaviour
         {
             MissionControlCenter.SaveSpawnPointIndex();
         }
+    }
+
+    // GoUpTriger posts these after it set its vehicle's isCanUse: riding, the vehicle drives and the camera follows it;
+    // on foot, the vehicle stands still and the camera follows the rider, who stands beside it.
+    void RideCar(Notification notification)
+    {
+        SwitchRider(((GoUpTriger)notification.data["RideCar"]).car);
+    }
+
+    void UnRideCar(Notification notification)
+    {
+        SwitchRider(((GoUpTriger)notification.data["RideCar"]).car);
+    }
+
+    void SwitchRider(GameObject car)
+    {
+        bool riding = car.GetComponent<VehicleController>().isCanUse;
+        RMCRealisticMotorcycleController motor = car.GetComponent<RMCRealisticMotorcycleController>();
+        motor.forceStopMotor();
+        motor.canControl = riding;
+        Transform driver = userCarDriverAnimator.driver.transform;
+        if (riding)
+        {
+            userCarDriverAnimator.SitOnMotor();
+        }
+        else
+        {
+            driver.position = car.transform.TransformPoint(new Vector3(-1, 0, 0));
+        }
+        changeCameraNoFade(riding ? car.transform : driver, "Camera1");
+    }
+
+    // The pause panels stop the game's time while they are open.
+    public void SetPause(bool pause)
+    {
+        TimeManager.scale = pause ? 0 : 1;
     }
 
     public void showUI()

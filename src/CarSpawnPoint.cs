@@ -10,6 +10,7 @@ public class CarSpawnPoint : MonoBehaviour
         RMCRealisticMotorcycleController car = CarParkGameRule.instanse.userCar;
         car.transform.position = transform.position;
         car.transform.rotation = transform.rotation;
+        car.forceStopMotor();
         car.GetRigid.velocity = Vector3.zero;
     }
 }

@@ -14,6 +14,7 @@ public class LevelListMaker : MonoBehaviour
         for (int i = 0; i < count; i++)
         {
             GameObject icon = (GameObject)Instantiate(Resources.Load("LevelIcon"));
+            icon.name = "LevelIcon" + (i + 1);
             pageSelect.AddItem(icon);
             list.Add(icon);
         }

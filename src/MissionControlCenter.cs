@@ -188,7 +188,7 @@ public class MissionControlCenter : MonoBehaviour {
 		if (mobileMissionList.Count < maxMissionNum) {
 			for (int i = 0; i < missionList.Count; i++) {
 				//任务类型里有对应的任务
-				if ((int)missionList [i].type == (int)typeId.ad) {
+				if ((int)missionList [i].type == (int)typeId.movie) {
 					sendFixMissionMessage (missionList [i]);
 					return;
 				}
@@ -283,7 +283,7 @@ public class MissionControlCenter : MonoBehaviour {
 					//都需要动态添加Garage任务
 
 					//ad任务。如果视频SDK没有启动，则不添加
-					if((int)missionNode.type != (int)typeId.ad || SDKManager.Instance().IsRewardAdReady()){
+					if((int)missionNode.type != (int)typeId.movie || SDKManager.Instance().IsRewardAdReady()){
 						// Garage jobs are refused until the counter reaches
 						// garageMissionStartLmitCount. Only non-garage offers raise the counter,
 						// so the default of 4 unlocks garages after four other offers.

@@ -22,6 +22,7 @@ public class MobileMissionButton : MonoBehaviour
     public virtual void init(MissionBaseNode node, bool select)
     {
         missionNode = node;
+        name = node.missionName;
         icon.sprite = node.missionIcon;
         missionName.text = node.missionName;
         if (select)

@@ -15,12 +15,11 @@ public class OilAdder : MonoBehaviour
     // DayOfYear * 86400 + seconds of the day (as OilAddCanvas.BuySucceeded writes it).
     public string futureTime_24Hour_Oil = "futureTime_24Hour_Oil";
 
-    // Decided: a refill step is 10 % of MaxOil every 60 s (unscaled), driving burns 0.5 % of MaxOil a
-    // second, and the bike counts as driving above 1 unit of Speed.
+    // Decided: a refill step is 10 % of MaxOil every 60 s (unscaled), and driving burns 1 % of MaxOil
+    // every 100 m (the distance the bike's Speed, in km/h, covers).
     public float oilAddTime = 60;
     public float oilAddPesent = 10;
-    public float burnPesentPerSecond = 0.5f;
-    public float drivingSpeed = 1;
+    public float burnPesentPerMeter = 0.01f;
 
     /// <summary>Seconds left until the next refill step.</summary>
     public float remainAddoilTime;
@@ -28,11 +27,12 @@ public class OilAdder : MonoBehaviour
     /// <summary>Raised by OilAddCanvas after oil is added, for the driving HUD's shake animation.</summary>
     public bool showADsFlag;
 
-    /// <summary>"OnBuyOil" is posted once per empty tank; OilAddCanvas.OnClose raises it again.</summary>
+    /// <summary>"OnBuyOil" is posted once while the tank is empty; OilAddCanvas.OnClose raises this again,
+    /// so closing the canvas on an empty tank opens it again.</summary>
     public bool postOnBuyOil = true;
 
     bool lastBuyState;
-    bool stoppedCar;
+    RMCRealisticMotorcycleController stoppedCar;
 
     public static OilAdder GetSington()
     {
@@ -140,9 +140,10 @@ public class OilAdder : MonoBehaviour
         RMCRealisticMotorcycleController car = CarParkGameRule.instanse.userCar;
         var user = Main.Sington().GetUserData();
 
-        if (!buyState && Mathf.Abs(car.Speed) > drivingSpeed)
+        if (!buyState)
         {
-            user.gameOil = Math.Max(0, user.gameOil - user.MaxOil * burnPesentPerSecond / 100 * Time.deltaTime);
+            float meters = Mathf.Abs(car.Speed) / 3.6f * Time.deltaTime;
+            user.gameOil = Math.Max(0, user.gameOil - user.MaxOil * burnPesentPerMeter / 100 * meters);
         }
 
         if (user.gameOil <= 0)
@@ -151,7 +152,7 @@ public class OilAdder : MonoBehaviour
             {
                 car.forceStopMotor();
                 car.canControl = false;
-                stoppedCar = true;
+                stoppedCar = car;
             }
             if (postOnBuyOil)
             {
@@ -159,10 +160,10 @@ public class OilAdder : MonoBehaviour
                 NotificationCenter.DefaultCenter.PostNotification(this, "OnBuyOil");
             }
         }
-        else if (stoppedCar)
+        else if (stoppedCar == car)
         {
             // Oil came back (refill step or purchase): the bike may drive again.
-            stoppedCar = false;
+            stoppedCar = null;
             car.canControl = true;
         }
     }

@@ -10,6 +10,8 @@ public class ParkingGetOffArea : MonoBehaviour
     {
         if (enabled && collider.tag == "Player")
         {
+            // The level rule counts the park first, so the done pair is not shown again.
+            CarParkLevelRule.instanse.Park(this);
             FindObjectOfType<LevelCreator>().MotorBikeEndGetOff();
         }
     }

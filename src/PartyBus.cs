@@ -7,6 +7,8 @@ using UnityEngine;
 public class PartyBus : MonoBehaviour
 {
     public BagLoader bagloader;
+    // The seat a passenger of a passenger job rides on.
+    public PassagerLoader passagerSeat;
 
     public void SetFirstState(bool flag)
     {

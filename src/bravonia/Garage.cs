@@ -53,6 +53,7 @@ namespace bravonia
             carScroller.getCellView = index =>
             {
                 BuyCarItemView cell = Instantiate(carCellPrefab);
+                cell.name = "Cell" + index;
                 cell.garage = this;
                 cell.number = index;
                 cell.SetData(cars[index]);
@@ -72,6 +73,8 @@ namespace bravonia
         CarItemsView MakeItemCell(CarItemsView prefab, List<GDEItemData> list, int index)
         {
             CarItemsView cell = Instantiate(prefab);
+            // Cells are named by index, as the EnhancedScroller demos name their cell views.
+            cell.name = "Cell" + index;
             cell.garage = this;
             cell.number = index;
             cell.SetData(list[index]);

@@ -249,6 +249,7 @@ namespace UnityEngine
         internal string state;
         public float normalizedTime { get; internal set; }
         public bool IsName(string name) => state == name;
+        public override string ToString() => state + " at " + normalizedTime.ToString("F2");
     }
 
     // No animation is played: the Animator keeps the state it was told to be in.
