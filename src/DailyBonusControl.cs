@@ -26,6 +26,7 @@ public class DailyBonusControl : MonoBehaviour
     public const string DayNumber = "DayNumber";
     const string HasGotReward = "HasGotReward";
     const string HasGotADsReward = "HasGotADsReward";
+    const string CheckDay = "CheckDay";
 
     public loopType dayLoop = loopType.restart;
 
@@ -52,10 +53,11 @@ public class DailyBonusControl : MonoBehaviour
     public void CheckIsNewDay()
     {
         int daynow = PlayerPrefs.GetInt(NowDay, 0);
-        // NowDay is written only when a reward is claimed, so the comparison is against the last
-        // claim day, not the last opening.
-        if (DateTime.Now.DayOfYear != daynow)
+        // NowDay is the last claim day; CheckDay keeps a later opening of the same day from moving
+        // the streak on again.
+        if (DateTime.Now.DayOfYear != daynow && PlayerPrefs.GetInt(CheckDay, 0) != DateTime.Now.DayOfYear)
         {
+            PlayerPrefs.SetInt(CheckDay, DateTime.Now.DayOfYear);
             PlayerPrefs.SetInt(HasGotReward, 0);
             PlayerPrefs.SetInt(HasGotADsReward, 0);
 
@@ -181,8 +183,6 @@ public class DailyBonusControl : MonoBehaviour
         if (!HasGot_NomalReward)
         {
             GetRewards();
-            // HasGotReward is set only in the claim animation callback, so the button is disabled
-            // to stop a second claim before then.
             getRewardButton.enabled = false;
         }
     }
@@ -203,9 +203,9 @@ public class DailyBonusControl : MonoBehaviour
     }
 
     /// <summary>
-    /// nomalReward true claims the normal reward, and false claims the ad reward. Flags, NowDay and
-    /// the refresh are written in the item's completion callback. FreshRedPointSymbol is posted
-    /// right away, before either flag changes.
+    /// nomalReward true claims the normal reward, and false claims the ad reward. Its flag is written
+    /// at once, so a second claim before the effect ends pays nothing; NowDay and the refresh are
+    /// written in the item's completion callback.
     /// </summary>
     public void GetRewards(bool nomalReward = true, bool watchAdsReward = false)
     {
@@ -213,6 +213,8 @@ public class DailyBonusControl : MonoBehaviour
 
         if (nomalReward)
         {
+            if (HasGot_NomalReward) return;
+            HasGot_NomalReward = true;
             dayList[dayNumber].GetNomalReward(() =>
             {
                 dayList[dayNumber].InvokeRewardEvent(nomalReward, false);
@@ -227,6 +229,8 @@ public class DailyBonusControl : MonoBehaviour
         }
         else
         {
+            if (HasGot_ADsReward) return;
+            HasGot_ADsReward = true;
             dayList[dayNumber].GetADsReward(() =>
             {
                 dayList[dayNumber].InvokeRewardEvent(false, watchAdsReward);

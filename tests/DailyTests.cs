@@ -44,6 +44,19 @@ public class DailyTests : TestBase
         Assert.False(Active("Canvas/Daily/AllClaimed"));
     }
 
+    [Fact]
+    public void ANewDayMovesTheStreakOnceHoweverOftenTheGarageOpens()
+    {
+        LastClaim(1, 2);
+        OpenGarage();
+        OpenGarage();
+        Assert.True(EngineHost.Click(Find("Canvas/DailyButton")));
+        EngineHost.Step();
+        Assert.Equal(3, PlayerPrefs.GetInt(DailyBonusControl.DayNumber));
+        Assert.False(Active("Canvas/Daily/Scroll/Days/Day4/HasGet"));
+        Assert.True(Active("Canvas/Daily/Scroll/Days/Day4/Today"));
+    }
+
     [Theory]
     [InlineData(2, 4, DailyBonusControl.loopType.restart, 0)]          // a gap starts again
     [InlineData(1, 6, DailyBonusControl.loopType.restart, 0)]          // after the last day
@@ -82,6 +95,25 @@ public class DailyTests : TestBase
         Assert.True(Active("Canvas/Daily/AllClaimed"));
         Assert.True(Active("Canvas/Daily/Scroll/Days/Day3/HasGet"));
         Assert.False(Active("Canvas/DailyButton/RedPoint"));
+    }
+
+    [Fact]
+    public void EachRewardOfADayPaysOnceThoughClaimedAgainBeforeTheFirstEnds()
+    {
+        OpenGarage();
+        int start = Money;
+        EngineHost.Click(Find("Canvas/Daily/GetReward"));
+        EngineHost.Run(0.3f);
+        EngineHost.Click(Find("Canvas/Daily/Scroll/Days/Day1/Today"));
+        EngineHost.Run(2f);
+        Assert.Equal(start + 100, Money);
+
+        EngineHost.Click(Find("Canvas/Daily/WatchAd"));
+        EngineHost.Click(Find("Canvas/Daily/WatchAd"));
+        EngineHost.Run(1.1f);                                // the ad has ended, its effect plays
+        EngineHost.Click(Find("Canvas/Daily/WatchAd"));
+        EngineHost.Run(3f);
+        Assert.Equal(start + 200, Money);
     }
 
     [Fact]

@@ -114,6 +114,11 @@ public class FuelTests : TestBase
         Drive(30000);
         EngineHost.Run(0.2f);
         Assert.False(Bike.canControl);
+        RewardedAdNetwork.IsReady = false;                   // no ad to play: nothing is added
+        EngineHost.Click(Find(Canvas + "/WatchAd"));
+        EngineHost.Run(1.2f);
+        Assert.InRange(User.gameOil, -0.1f, 0.1f);
+        RewardedAdNetwork.IsReady = true;
         EngineHost.Click(Find(Canvas + "/WatchAd"));
         EngineHost.Run(1.2f);
         Assert.InRange(User.gameOil, 49.9f, 50.1f);
