@@ -9,9 +9,11 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    public static void Main()
+    // args[0], when given, names the file PlayerPrefs are kept in between starts (the saved game).
+    public static void Main(string[] args)
     {
         Scenes.RegisterAll();
+        if (args.Length > 0) EngineHost.KeepPlayerPrefs(args[0]);
         SceneManager.LoadScene("Cover");
         EngineHost.Step();
         string line;

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -17,6 +18,26 @@ public class StartTests : TestBase
         EngineHost.Run(2);
         Assert.Equal("ingame", EngineHost.ActiveScene);
         Assert.NotNull(Find("Canvas/HUD/Time"));
+    }
+
+    [Fact]
+    public void ASecondStartFromTheSavedFileShowsTheCoversHelp()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt");
+        EngineHost.KeepPlayerPrefs(file);
+        SceneManager.LoadScene("Cover");
+        EngineHost.Step();
+        Assert.False(Find("Canvas/Help").activeSelf);
+        EngineHost.Click(Find("Canvas/CareerButton"));
+        EngineHost.Run(3);
+
+        EngineHost.Reset();
+        Scenes.RegisterAll();
+        EngineHost.KeepPlayerPrefs(file);
+        SceneManager.LoadScene("Cover");
+        EngineHost.Step();
+        Assert.True(Find("Canvas/Help").activeSelf);
+        File.Delete(file);
     }
 
     [Fact]

@@ -32,6 +32,7 @@ namespace UnityEngine
             }
             roots.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); scenes.Clear();
             PlayerPrefs.store.Clear();
+            PlayerPrefs.file = null;
             Input.pressed.Clear(); Input.down.Clear();
             Resources.cache.Clear();
             Physics.Clear();
@@ -43,6 +44,14 @@ namespace UnityEngine
             inFrame = false;
             sceneToLoad = null;
             Resetting?.Invoke();
+        }
+
+        // PlayerPrefs are read from that file (when it exists) and written back to it as they change, as a device keeps them
+        // between starts of the game.
+        public static void KeepPlayerPrefs(string path)
+        {
+            PlayerPrefs.file = path;
+            if (File.Exists(path)) PlayerPrefs.Load();
         }
 
         public static void RegisterScene(string name, Action builder) => scenes[name] = builder;

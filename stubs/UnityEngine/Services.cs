@@ -1,6 +1,9 @@
 // Stand-in for the Unity engine: Debug, Time, PlayerPrefs, Input, KeyCode, Application, Handheld, Gizmos, attributes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -25,20 +28,39 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    // In memory; a value read with another type than it was stored with gives the default, as in Unity.
+    // In memory, or kept in the text file the host names (EngineHost.KeepPlayerPrefs): one key a line, "key<TAB>type<TAB>value",
+    // rewritten on every change. A value read with another type than it was stored with gives the default, as in Unity.
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, object> store = new Dictionary<string, object>();
+        internal static string file;
         static T Get<T>(string key, T defaultValue) => store.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
+        static void Set(string key, object value)
+        {
+            store[key] = value;
+            if (file != null)
+                File.WriteAllLines(file, store.Select(p => p.Key + "\t" + (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t"
+                    + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
+        }
+        internal static void Load()
+        {
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] f = line.Split('\t', 3);
+                if (f.Length < 3) continue;
+                store[f[0]] = f[1] == "int" ? int.Parse(f[2], CultureInfo.InvariantCulture)
+                    : f[1] == "float" ? float.Parse(f[2], CultureInfo.InvariantCulture) : (object)f[2];
+            }
+        }
         public static int GetInt(string key) => Get(key, 0);
         public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public static void SetInt(string key, int value) => store[key] = value;
+        public static void SetInt(string key, int value) => Set(key, value);
         public static float GetFloat(string key) => Get(key, 0f);
         public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
-        public static void SetFloat(string key, float value) => store[key] = value;
+        public static void SetFloat(string key, float value) => Set(key, value);
         public static string GetString(string key) => Get(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
-        public static void SetString(string key, string value) => store[key] = value;
+        public static void SetString(string key, string value) => Set(key, value);
         public static bool HasKey(string key) => store.ContainsKey(key);
     }
 
