@@ -112,7 +112,6 @@ public enum typeId
     food,
     garage,
     people,
-    ad,
     insurance
 }
 

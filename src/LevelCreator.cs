@@ -197,6 +197,7 @@ public class LevelCreator : MonoBehaviour
     public void MotorBikeEndGetOff()
     {
         HideAllGetOffArea();
+        HideAllGetOnArea();
         if (CarParkGameRule.instanse.isInFreeMode)
         {
             randomGetArea();

@@ -288,6 +288,7 @@ public class MissionBaseNode:EasyPrefabExData
         {
             // Only low-grade missions show a target here, and for them missionTarget must be set.
             missionTarget.targetMain.SetActive(true);
+            missionTarget.missionStart = this;
             missionTarget.initMissionTarget();
         }
     }

@@ -256,6 +256,18 @@ public class LevelsTests : TestBase
     }
 
     [Fact]
+    public void FreeModeStartsWithOnlyThePickedGetOnAreaShown()
+    {
+        ModeInfo.GetSington().IsInLevelMode = false;
+        ModeInfo.GetSington().IsInFreeMode = true;
+        PlayLevel(1);
+        EngineHost.Step();
+        LevelCreator creator = Find<LevelCreator>("World/LevelCreator");
+        Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.transform.parent.gameObject.activeSelf));
+        Assert.True(creator.freemodeGetOnArea.transform.parent.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void GoUpTrigerKeysSwitchTheRiderBetweenBikeAndFoot()
     {
         PlayLevel(1);

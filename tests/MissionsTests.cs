@@ -133,6 +133,22 @@ public class MissionsTests : TestBase
     }
 
     [Fact]
+    public void JobTakenOnASharedTargetIsDeliveredThere()
+    {
+        Load(0);
+        Center.sendMessageInGuide(Job("BusStop"), "OakAvenue");
+        Center.sendMessageInGuide(Job("PostOffice"), "OakAvenue");
+        TapJob("BusStop");
+        Tap("Canvas/Phone/Screen/Receive");
+        Move(-30, 0);
+        int before = Money;
+        Move(300, 300);
+        Assert.Equal(before + Job("BusStop").missionReward, Money);
+        Assert.True(Job("BusStop").iscomplete);
+        Assert.False(Center.doingMisson);
+    }
+
+    [Fact]
     public void DeleteAndGiveUpClearTheJob()
     {
         Load(0);
@@ -256,11 +272,13 @@ public class MissionsTests : TestBase
         Missions missions = Find<Missions>("World/Missions");
         Job("Pizzeria").id = 5;
         Job("GasStation").id = 0;
+        missions.setMissionId();
+        Assert.Equal(5, Job("GasStation").id);
+        Assert.Equal(0, Job("Pizzeria").id);
+        Job("Pizzeria").id = 5;
+        Job("GasStation").id = 0;
         missions.SortByMissionId();
         Assert.Equal("GasStation", Find("World/Missions").transform.GetChild(0).name);
-        missions.setMissionId();
-        Assert.Equal(0, Job("GasStation").id);
-        Assert.Equal(5, Job("Pizzeria").id);
     }
 
     [Fact]
