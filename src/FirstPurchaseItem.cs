@@ -237,8 +237,8 @@ public class FirstPurchaseItem : SDKComponent {
 	/// </summary>
 	public void OnPurchaseClick()
 	{
-		// Items with a goodCount of zero ignore clicks.
-		if (item.goodCount == 0)
+		// Items that cannot be bought (none left, or what they unlock is owned) ignore clicks.
+		if (!Main.CheckUnlockItemsAvailable(item))
 			return;
 
 		// While the first-purchase reward is still unclaimed, the pending item animation is handed

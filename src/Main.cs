@@ -58,11 +58,12 @@ public class Main : MonoBehaviour
 
     /// <summary>
     /// An offer can be bought while units are left (goodCount, -1 = no limit) and nothing it unlocks
-    /// is owned yet; cash packs unlock nothing, so they stay available.
+    /// is owned yet (removed ads count as owned); cash packs unlock nothing, so they stay available.
     /// </summary>
     public static bool CheckUnlockItemsAvailable(GDEUnLockItemData item)
     {
         return item.goodCount != 0
+            && !(item.itemType.Key == GDEItemTypeDataKeys.RemoveAd.ToString() && PlayerPrefs.GetInt(PurchaseRemoveAdButton.NoInterstitialAdKey) == 1)
             && !Owned(GDEDataExtensions.GetDataList<GDECarData>(), item)
             && !Owned(GDEDataExtensions.GetDataList<GDESceneDataData>(), item)
             && !Owned(GDEDataExtensions.GetDataList<GDEItemData>(), item);

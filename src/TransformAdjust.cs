@@ -56,6 +56,7 @@ public class TransformAdjust : MonoBehaviour
 			{
 				if (targetSpace == TransformAdjustSpace.Self)
 				{
+					transform.localPosition = value;
 				}
 				else if (targetSpace == TransformAdjustSpace.Local)
 				{

@@ -133,9 +133,16 @@ public class ShopTests : TestBase
     public void RewardItemGrantsScenesAndRemovesAds()
     {
         FirstPurchaseControl.RewardItem(null, GDEDataExtensions.TryGetCustom<GDEUnLockItemData>("Scene2Unlock"), "", false);
-        FirstPurchaseControl.RewardItem(null, GDEDataExtensions.TryGetCustom<GDEUnLockItemData>("RemoveAds"), "", false);
         Assert.True(new GDESceneDataData { Key = "Scene2" }.isunlock);
+        OpenGarage();
+        const string entry = "Canvas/Offers/Items/Page2/RemoveAds";
+        Tap("Canvas/Offers/Right"); Tap("Canvas/Offers/Right");
+        Tap(entry);
+        Unibiller.CompletePurchase("remove_ads");
         Assert.Equal(1, PlayerPrefs.GetInt(PurchaseRemoveAdButton.NoInterstitialAdKey));
+        Assert.True(Active(entry + "/Owned") && !Active(entry + "/Price"));
+        Tap(entry);                                          // owned: no second bill
+        Assert.Empty(Unibiller.pendingPurchases);
     }
 
     [Fact]

@@ -50,6 +50,9 @@ public class ToolsTests : TestBase, IDisposable
         Near(new Vector3(2, 3, 4), divide.transform.localPosition);
         divide.UndoLastAdjust();
         Near(new Vector3(1, 3, 1), divide.transform.localPosition);
+        TransformAdjust self = Find<TransformAdjust>("World/Adjust/TranslateSelf");
+        self.UndoLastAdjust();
+        Near(new Vector3(2, 3, 4), self.transform.localPosition);
     }
 
     [Fact]
@@ -185,7 +188,7 @@ public class ToolsTests : TestBase, IDisposable
         Assert.True(projector.enabled);
         EngineHost.Step(0.29f);
         Near(Color.red * 0.5f, door.color);
-        Assert.False(projector.enabled);
+        Assert.True(projector.enabled);                   // Start turns it off, then the lamp is seen
         EngineHost.Step(0.3f);
         Near(Color.green * 0.5f, door.color);
         EngineHost.Step(0.3f);
@@ -200,10 +203,12 @@ public class ToolsTests : TestBase, IDisposable
         EngineHost.Step(0.5f);
         Near(Color.red, light.color);
 
-        Find("World/Lamp").SendMessage("OnBecameVisible");
-        Assert.True(projector.enabled);
-        Find("World/Lamp").SendMessage("OnBecameInvisible");
+        Find("World/Lamp").SetActive(false);
+        EngineHost.Step();
         Assert.False(projector.enabled);
+        Find("World/Lamp").SetActive(true);
+        EngineHost.Step();
+        Assert.True(projector.enabled);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the rewarded-video ad network SDK: an ad is always ready (the host/test may say otherwise) and a shown ad
-// plays for PlayTime unscaled seconds on the frame loop, then reports it was watched to the end. API: /work/notes/BILLING_ADS_API.md.
+// plays for PlayTime unscaled seconds on the frame loop, then reports it was watched to the end.
 using System;
 using DG.Tweening;
 

@@ -1,5 +1,5 @@
 // Stand-in for the Game Data Editor (GDE) runtime: records read from Resources/gde_data.json, field writes kept in PlayerPrefs
-// under "<key>_<field>" (so they outlive a scene load; EngineHost.Reset clears them with PlayerPrefs). API: /work/notes/GDE_API.md.
+// under "<key>_<field>" (so they outlive a scene load; EngineHost.Reset clears them with PlayerPrefs).
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for Unibill (in-app purchase plug-in). The store answers unpaid: a requested purchase never completes by itself;
-// only a host/test call of CompletePurchase completes one. API: /work/notes/BILLING_ADS_API.md.
+// only a test's own call of CompletePurchase completes one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -28,7 +28,7 @@ public static class Unibiller
         Debug.Log("Unibill: purchase of " + productId + " requested");
     }
 
-    // Host/test only: the store reports that purchase as paid.
+    // Tests only: the store reports that purchase as paid.
     public static void CompletePurchase(string productId)
     {
         pendingPurchases.Remove(productId);

@@ -174,6 +174,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material sharedMaterial = new Material();
+        [field: SerializeField] public bool enabled { get; set; } = true;
+        internal bool visible;
         [NonSerialized] bool ownMaterial;
         // The first read makes a copy of the shared material that only this renderer uses.
         public Material material

@@ -90,6 +90,13 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in Running().Where(b => b.started).ToList())
                     if (b.enabledCalled) Messages.Call(b, "LateUpdate");
                 Physics.StepTriggers();
+                // Rendering: a renderer is visible while enabled on an active object; its object hears when that changes.
+                foreach (Renderer r in AllObjects(true).SelectMany(go => go.components.OfType<Renderer>()).ToList())
+                    if (r.visible != (r.enabled && r.gameObject.activeInHierarchy))
+                    {
+                        r.visible = !r.visible;
+                        r.SendMessage(r.visible ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+                    }
                 foreach (var d in destroyQueue.Where(d => d.due <= Time.time).ToList())
                 {
                     destroyQueue.Remove(d);
