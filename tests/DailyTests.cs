@@ -42,14 +42,8 @@ public class DailyTests : TestBase
         Assert.True(Active("Canvas/Daily/GetReward"));
         Assert.False(Active("Canvas/Daily/WatchAd"));
         Assert.False(Active("Canvas/Daily/AllClaimed"));
-    }
 
-    [Fact]
-    public void ANewDayMovesTheStreakOnceHoweverOftenTheGarageOpens()
-    {
-        LastClaim(1, 2);
-        OpenGarage();
-        OpenGarage();
+        OpenGarage();                                        // a later opening the same day: the streak stays
         Assert.True(EngineHost.Click(Find("Canvas/DailyButton")));
         EngineHost.Step();
         Assert.Equal(3, PlayerPrefs.GetInt(DailyBonusControl.DayNumber));

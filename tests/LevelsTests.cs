@@ -245,6 +245,8 @@ public class LevelsTests : TestBase
         LevelCreator creator = Find<LevelCreator>("World/LevelCreator");
         Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.enabled));
         Assert.True(creator.freemodeGetOnArea.enabled && creator.freemodeGetOffArea.enabled);
+        Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.transform.parent.gameObject.activeSelf));   // only the picked one shows
+        Assert.True(creator.freemodeGetOnArea.transform.parent.gameObject.activeSelf);
         Transform spot = Find("World/ParkSpot1").transform;
         Assert.Equal("ParkCar(Clone)", spot.GetChild(0).name);
 
@@ -253,18 +255,6 @@ public class LevelsTests : TestBase
         Assert.Equal(1, spot.childCount);
         Assert.StartsWith("Park", spot.GetChild(0).name);
         Assert.NotEqual("ParkCar(Clone)", spot.GetChild(0).name);
-    }
-
-    [Fact]
-    public void FreeModeStartsWithOnlyThePickedGetOnAreaShown()
-    {
-        ModeInfo.GetSington().IsInLevelMode = false;
-        ModeInfo.GetSington().IsInFreeMode = true;
-        PlayLevel(1);
-        EngineHost.Step();
-        LevelCreator creator = Find<LevelCreator>("World/LevelCreator");
-        Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.transform.parent.gameObject.activeSelf));
-        Assert.True(creator.freemodeGetOnArea.transform.parent.gameObject.activeSelf);
     }
 
     [Fact]
