@@ -62,10 +62,19 @@ public static partial class Scenes
             spot.parkCar = (GameObject)Resources.Load("Level/ParkCar");
         }
 
-        // V and C get the rider on and off the bike.
+        // V and C get the rider on and off the bike; V only while the rider (a body of its own) stands in the trigger at the
+        // spot beside the bike where C puts it.
         GameObject bike = rule.userCar.gameObject;
         bike.AddComponent<VehicleController>().isCanUse = true;
-        Add<GoUpTriger>("GoUpTriger", bike.transform).car = bike;
+        GoUpTriger goUp = Add<GoUpTriger>("GoUpTriger", bike.transform);
+        goUp.car = bike;
+        SphereCollider zone = goUp.gameObject.AddComponent<SphereCollider>();
+        zone.isTrigger = true;
+        zone.center = new Vector3(-1, 0, 0);
+        zone.radius = 0.4f;
+        GameObject driver = bike.transform.Find("Driver").gameObject;
+        driver.AddComponent<SphereCollider>();
+        driver.AddComponent<Rigidbody>();
 
         CarParkUICtrl ui = canvas.Find("UI").GetComponent<CarParkUICtrl>();
         CarParkLevelRule level = rule.gameObject.AddComponent<CarParkLevelRule>();

@@ -51,7 +51,7 @@ public static partial class Scenes
         }
     }
 
-    // A car to turn into a display model: its lists say what to strip (one name Type.GetType cannot find, one path that is missing).
+    // A car to turn into a display model: its lists say what to strip (an engine type by its short name, one name of no type, one path that is missing).
     public static CreateDisplayCar BuildDisplayCar(Transform world)
     {
         CreateDisplayCar car = Add<CreateDisplayCar>("DisplayCar", world);
@@ -64,7 +64,7 @@ public static partial class Scenes
         wheel.target = body;
         wheel.gameObject.AddComponent<SphereCollider>();
         car.components = new List<string> { "Rigidbody", "BoxCollider" };
-        car.childComponents = new List<string> { "TransformTrack", "SphereCollider" };
+        car.childComponents = new List<string> { "TransformTrack", "SphereCollider", "Exhaust" };
         car.deletedObjectPaths = new List<string> { "Spoiler" };
         car.objlist = new List<Transform> { Go("Shadow", car.transform).transform, headlight };
         return car;

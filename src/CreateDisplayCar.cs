@@ -91,8 +91,9 @@ public class CreateDisplayCar : MonoBehaviour {
 				try
 				{
 					// Inactive children are included; a failure for one name is logged and the
-					// loop continues.
-					Component[] comps=this.gameObject.GetComponentsInChildren(Type.GetType(childComponents[i]),true);
+					// loop continues. The short name is looked up among the loaded component types.
+					Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.Name == childComponents[i] && typeof(Component).IsAssignableFrom(t));
+					Component[] comps=this.gameObject.GetComponentsInChildren(type,true);
 					for (int j = 0; j < comps.Length; j++)
 					{
 						if (comps[j]!=null)

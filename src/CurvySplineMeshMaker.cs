@@ -82,9 +82,9 @@ public class CurvySplineMeshMaker : MonoBehaviour {
     }
     
     public virtual void Start() {
-        // Builds once at start only when the filter holds no mesh; reading .mesh here makes Unity
-        // create an instance mesh when the shared one is null.
-        if (targetMeshFilter != null && targetMeshFilter.sharedMesh == null && targetMeshFilter.mesh == null) {
+        // Builds once at start only when the filter holds no mesh; only sharedMesh is read, since
+        // reading .mesh makes Unity create an instance mesh when the shared one is null.
+        if (targetMeshFilter != null && targetMeshFilter.sharedMesh == null) {
             UpdateMesh ();
         }
         if (targetCurvySpline != null) {

@@ -88,9 +88,9 @@ public class DailyBonusControl : MonoBehaviour
             }
             else
             {
-                // Only a day-of-year difference of exactly 1 continues the streak. Any other gap
-                // starts again at day 0.
-                if (DateTime.Now.DayOfYear - daynow == 1)
+                // Only a claim on the day before today (December 31st before January 1st too)
+                // continues the streak. Any other gap starts again at day 0.
+                if (DateTime.Now.AddDays(-1).DayOfYear == daynow)
                 {
                     //如果是第二天则 ++天数
                     todayNumber++;

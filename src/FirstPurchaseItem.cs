@@ -9,6 +9,7 @@ using UnityEngine.Events;
 using DG.Tweening;
 
 using System.Collections.Generic;
+using System.Globalization;
 
 using milaTor.Widget;
 
@@ -136,7 +137,7 @@ public class FirstPurchaseItem : SDKComponent {
 			// Discount percent, from the sale price over the original price. Example: $1.99 over
 			// $4.99 gives 39.88, floored to 39, so the text is "61".
 			if (promotionInfoValueText != null)
-				promotionInfoValueText.text = (100 - Mathf.FloorToInt(100f * (float.Parse(sellPromotionInfoItem.usd.Replace("$", string.Empty)) / float.Parse(data.usd.Replace("$", string.Empty))))).ToString();
+				promotionInfoValueText.text = (100 - Mathf.FloorToInt(100f * (float.Parse(sellPromotionInfoItem.usd.Replace("$", string.Empty), CultureInfo.InvariantCulture) / float.Parse(data.usd.Replace("$", string.Empty), CultureInfo.InvariantCulture)))).ToString();
 		}
 
 		//设定图片类型

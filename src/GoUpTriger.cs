@@ -15,9 +15,9 @@ public class GoUpTriger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // V and C keys trigger ride and unride. The named methods are called back by FadeEffect,
-        // so their names must match.
-        if (Input.GetKeyDown(KeyCode.V))
+        // V and C keys trigger ride and unride; riding needs someone inside the trigger. The named
+        // methods are called back by FadeEffect, so their names must match.
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, gameObject, "DoRide");
             MasterAudio.PlaySound("Ride");

@@ -272,20 +272,18 @@ public class LevelCreator : MonoBehaviour
     public void randomGetArea()
     {
         missionCount = motorGetOffAreaList.Count;
-        // Both indices are drawn from the current get-off count, before the previous picks are
-        // added back.
+        // Both indices are drawn from the get-off count.
         int selectGetOn = Random.Range(0, missionCount);
         int selectGetOff = Random.Range(0, missionCount);
 
         if (freemodeGetOnArea != null)
         {
-            // The previous pick is appended again, so the lists grow by one on every call, and the
-            // added entries can be picked again.
-            motorGetOnAreaList.Add(freemodeGetOnArea);
+            // The previous pick is switched off, so only the new pair stays enabled.
+            freemodeGetOnArea.enabled = false;
         }
         if (freemodeGetOffArea != null)
         {
-            motorGetOffAreaList.Add(freemodeGetOffArea);
+            freemodeGetOffArea.enabled = false;
         }
 
         freemodeGetOnArea = motorGetOnAreaList[selectGetOn];

@@ -185,7 +185,7 @@ public class MissionControlCenter : MonoBehaviour {
 	{
 		// Offers at most one ad job, and only while the phone has room. A queued ad job is reused
 		// before a random scene WatchAdMission is added.
-		if (mobileMissionList.Count < maxMissionNum) {
+		if (mobileMissionList.Count < maxMissionNum && !mobileMissionList.Exists(m => m.type == typeId.movie)) {
 			for (int i = 0; i < missionList.Count; i++) {
 				//任务类型里有对应的任务
 				if ((int)missionList [i].type == (int)typeId.movie) {
@@ -344,11 +344,13 @@ public class MissionControlCenter : MonoBehaviour {
 		{
 			missionList.Add(missionNode);
 			// When the phone is empty and offers are ready, a new low-grade job is offered after
-			// one second instead of waiting for the timer.
+			// one second instead of waiting for the timer, if it is still listed and not yet on a
+			// phone that has room.
 			if(missionNode.missionGrade == MissionGrade.low && mobileMissionList.Count == 0 && initedMissionList == true)
 			{
 				DOVirtual.DelayedCall(1f, delegate{
-					sendFixMissionMessage(missionNode);
+					if (missionList.Contains(missionNode) && !mobileMissionList.Contains(missionNode) && mobileMissionList.Count < maxMissionNum)
+						sendFixMissionMessage(missionNode);
 				});
 			}
 		}
@@ -487,15 +489,16 @@ public class MissionControlCenter : MonoBehaviour {
 		totalMissionCount ++;
 		PlayerPrefs.SetInt ("totalMissionCount", totalMissionCount);
 
+		// The job leaves the phone first, so its slot is free for the ad job.
+		mobileSystem.freshBtnFromMission (missionNode);
+		//删除map上的点  
+		mobileSystem.freshMapPoints ();
+
 		//完成4次任务，发送一次广告任务
 		if (totalMissionCount % 4 == 0 && !CarParkGameRule.instanse.isInGuide &&
 				SDKManager.Instance().IsRewardAdReady()) {
 			sendFixWatchADMissionMessage ();
 		}
-
-		mobileSystem.freshBtnFromMission (missionNode);
-		//删除map上的点  
-		mobileSystem.freshMapPoints ();
 		// Clears currentMission before the job leaves the phone list, so later offers see the
 		// freed slot.
 		missionNode.iscomplete = true;

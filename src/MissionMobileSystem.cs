@@ -250,7 +250,7 @@ public class MissionMobileSystem : MonoBehaviour
                 info = "Let's go to see a movie and have a rest.";
                 break;
             case typeId.people:
-                info = missionNode.mobileName + " needs a shuttle service at" + missionNode.missionTarget.targetName;
+                info = missionNode.mobileName + " needs a shuttle service at " + missionNode.missionTarget.targetName;
                 break;
             default:
                 info = "You got an order from " + missionNode.missionName;

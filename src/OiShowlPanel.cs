@@ -76,7 +76,7 @@ public class OiShowlPanel : MonoBehaviour
 
 
         //是否需要振动
-        if (flag)
+        if (flag && useDeviceVibrate)
         {
             // Called every frame while warning, so vibration is throttled to one per
             // vibrateIntervalTimeLimit seconds.

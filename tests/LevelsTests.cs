@@ -247,6 +247,11 @@ public class LevelsTests : TestBase
         Assert.True(creator.freemodeGetOnArea.enabled && creator.freemodeGetOffArea.enabled);
         Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.transform.parent.gameObject.activeSelf));   // only the picked one shows
         Assert.True(creator.freemodeGetOnArea.transform.parent.gameObject.activeSelf);
+        creator.MotorBikeEndGetOff();
+        creator.MotorBikeEndGetOff();   // later rounds: the lists keep their length and only the new pick shows
+        Assert.Equal(2, creator.motorGetOnAreaList.Count);
+        Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.enabled));
+        Assert.Single(creator.motorGetOnAreaList.FindAll(a => a.transform.parent.gameObject.activeSelf));
         Transform spot = Find("World/ParkSpot1").transform;
         Assert.Equal("ParkCar(Clone)", spot.GetChild(0).name);
 
@@ -267,8 +272,16 @@ public class LevelsTests : TestBase
         Assert.False(bike.GetComponent<VehicleController>().isCanUse);
         Assert.False(bike.canControl);
         Assert.Equal("Driver", CarParkGameRule.instanse.followCamera.target.name);
-        Assert.Equal(new Vector3(-1, 0, 0), Find("World/Bike/Driver").transform.localPosition);
+        Transform driver = Find("World/Bike/Driver").transform;
+        Assert.Equal(new Vector3(-1, 0, 0), driver.localPosition);
 
+        driver.localPosition = new Vector3(-5, 0, 0);   // walked away: V does nothing
+        EngineHost.Step();
+        EngineHost.PressKey(KeyCode.V);
+        EngineHost.Run(1.5f);
+        Assert.False(bike.canControl);
+        driver.localPosition = new Vector3(-1, 0, 0);
+        EngineHost.Step();
         EngineHost.PressKey(KeyCode.V);
         EngineHost.Run(1.5f);
         Assert.True(bike.canControl);

@@ -112,6 +112,8 @@ public class MissionsTests : TestBase
         Assert.Null(Center.currentMission);
         Assert.Equal(4, PlayerPrefs.GetInt("totalMissionCount"));
         Assert.Contains(Job("Cinema"), Phone.mobileMissions);
+        Center.sendFixWatchADMissionMessage();   // the next fourth job, with the ad job still on the phone
+        Assert.Single(Phone.mobileMissions, m => m == Job("Cinema"));
         Assert.Null(CarParkGameRule.instanse.userPartyBus.bagloader.bag);
         Assert.Null(Find("World/Targets/GreenStreet/Main/GiveThing/Receiver/People(Clone)"));
     }

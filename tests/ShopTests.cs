@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using GameDataEditor;
 using milaTor.Widget;
 using UnityEngine;
@@ -90,6 +91,7 @@ public class ShopTests : TestBase
     [Fact]
     public void FirstPurchasePanelPagesOffersAndOnlyACompletedPurchaseGrants()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");   // a device whose decimal separator is a comma
         OpenGarage();
         const string items = "Canvas/Offers/Items/";
         Assert.Equal(5, Find<SelectType1>("Canvas/Offers/Items").pages.Count);

@@ -66,13 +66,13 @@ public class ToolsTests : TestBase, IDisposable
         car.CreateDisplayObj();
         Assert.Null(car.GetComponent<Rigidbody>() ?? (Component)car.GetComponent<BoxCollider>());
         Assert.Null(Find("World/DisplayCar/Wheel").GetComponent<TransformTrack>());
-        Assert.NotNull(Find("World/DisplayCar/Wheel").GetComponent<SphereCollider>());
+        Assert.Null(Find("World/DisplayCar/Wheel").GetComponent<SphereCollider>());
         Assert.Null(Find("World/DisplayCar/Shadow") ?? Find("World/DisplayCar/Body/Headlight"));
-        Assert.Equal(new[] { "Error: get Compoennt Error SphereCollider", "Error: Didn't exit Spoiler" }, logs);
+        Assert.Equal(new[] { "Error: get Compoennt Error Exhaust", "Error: Didn't exit Spoiler" }, logs);
 
         typeof(CreateDisplayCar).GetMethod("GetComponentsName", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(car, null);
         Assert.Equal(new[] { "Transform", "CreateDisplayCar" }, car.components);
-        Assert.Equal(new[] { "Transform", "MeshRenderer", "SphereCollider" }, car.childComponents);
+        Assert.Equal(new[] { "Transform", "MeshRenderer" }, car.childComponents);
 
         // the destroyed entries leave objlist; the paths stay
         car.GetObjectPath();
@@ -245,7 +245,7 @@ public class ToolsTests : TestBase, IDisposable
         Built(Scenes.BuildPlanes);
         EngineHost.Step();
         Assert.False(Find<CurvySpline>("World/Planes/Outline").enabled);
-        Assert.Empty(Find<MeshFilter>("World/Planes/SegmentPoint").sharedMesh.vertices);
+        Assert.Equal(5, Find<MeshFilter>("World/Planes/SegmentPoint").sharedMesh.vertices.Length);   // built at Start
         CurvySplinePlaneMaker Make(string name) { CurvySplinePlaneMaker m = Find<CurvySplinePlaneMaker>("World/Planes/" + name); m.UpdateMesh(); return m; }
 
         Mesh front = Make("SegmentPoint").targetMeshFilter.sharedMesh;
@@ -274,8 +274,7 @@ public class ToolsTests : TestBase, IDisposable
         foreach (string name in new[] { "OnePoint", "EmptyRange" })
         {
             CurvySplinePlaneMaker maker = Find<CurvySplinePlaneMaker>("World/Planes/" + name);
-            maker.UpdateMesh();
-            Assert.Empty(maker.targetMeshFilter.sharedMesh.vertices);
+            Assert.Null(maker.targetMeshFilter.sharedMesh);
             Assert.Null(maker.GetComponent<MeshCollider>());
         }
         Assert.Equal(new[] { "Error: Point Count Limit Large Than 1", "Error: Error Tf Range Or ExtrusionParameter" }, logs);
