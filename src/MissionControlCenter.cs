@@ -499,8 +499,8 @@ public class MissionControlCenter : MonoBehaviour {
 				SDKManager.Instance().IsRewardAdReady()) {
 			sendFixWatchADMissionMessage ();
 		}
-		// Clears currentMission before the job leaves the phone list, so later offers see the
-		// freed slot.
+		// Clears currentMission, and the job is off the phone list, so later offers see the freed
+		// slot.
 		missionNode.iscomplete = true;
 		currentMission = null;
 		if(!ModeInfo.GetSington().IsInLevelMode)
