@@ -1,4 +1,4 @@
-// Levels and modes (issue 9): the star count on Cover's free-mode button, the Garage's level select, and the "ingame"
+// Levels and modes: the star count on Cover's free-mode button, the Garage's level select, and the "ingame"
 // scene's level (LevelCreator with its LevelMap and area prefabs), free-mode park spots, the ride trigger and the level rule.
 using System.Collections.Generic;
 using UnityEngine;

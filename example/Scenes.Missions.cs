@@ -1,4 +1,4 @@
-// The "ingame" scene's mission system (issue 5): the job centre and its spawn points, the jobs with their areas and
+// The "ingame" scene's mission system: the job centre and its spawn points, the jobs with their areas and
 // targets, the ad, garage and oil stations, the phone with its map, the GPS, the mission arrow and the guide.
 using System;
 using System.Collections.Generic;

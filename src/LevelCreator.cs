@@ -74,8 +74,7 @@ public class LevelCreator : MonoBehaviour
         ClearMissionPointsAndFinalPoint();
 
         MotorMissionPoint selectedPoint = null;
-        // Points are limited to maxDistanceFarFromStartPoint from the start point. The meaning of
-        // the last argument is not shown here.
+        // Points are limited to maxDistanceFarFromStartPoint from the start point.
         availableMissionList = currentLevelMap.GetAvailableMotorMissionPointList(currentLevelMap.motorMissionPointList, startPoint.transform, maxDistanceFarFromStartPoint, 3);
         tempAvailableMission.Clear();
         tempAvailableMission.AddRange(availableMissionList);

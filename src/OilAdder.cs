@@ -15,7 +15,7 @@ public class OilAdder : MonoBehaviour
     // DayOfYear * 86400 + seconds of the day (as OilAddCanvas.BuySucceeded writes it).
     public string futureTime_24Hour_Oil = "futureTime_24Hour_Oil";
 
-    // Decided: a refill step is 10 % of MaxOil every 60 s (unscaled), and driving burns 1 % of MaxOil
+    // A refill step is 10 % of MaxOil every 60 s (unscaled), and driving burns 1 % of MaxOil
     // every 100 m (the distance the bike's Speed, in km/h, covers).
     public float oilAddTime = 60;
     public float oilAddPesent = 10;

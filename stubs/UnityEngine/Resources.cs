@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Resources.Load over the folder EngineHost.ResourcesPath.
-// <path>.prefab.json is read into a prefab (an inactive GameObject tree outside the scene, see DESIGN.md "Prefab files"),
+// <path>.prefab.json is read into a prefab (an inactive GameObject tree outside the scene),
 // <path>.png gives a blank Sprite of the image's pixel size, <path>.json a TextAsset.
 using System;
 using System.Collections;
