@@ -61,7 +61,7 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker {
                 // The reversed winding makes the same triangles face the other way. Both flags
                 // together give a two-sided surface that shares one set of vertices and normals.
                 b[i * 3] = (i + 2);
-                b[i * 3 + 1] = ((i + 1));
+                b[i * 3 + 1] = (i + 1);
                 b[i * 3 + 2] = 0;
             }
             tris.AddRange(b);

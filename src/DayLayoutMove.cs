@@ -39,7 +39,7 @@ public class DayLayoutMove : MonoBehaviour {
         {
             // Shifts the root so the chosen item's x, less the left padding, lands at offset_XX.
             // With root 0, item x 420 and padding 20, toX is -400.
-            float toX = LayoutRoot.anchoredPosition.x - ((dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>()).anchoredPosition.x - horizontalLayoutGroup.padding.left)+offset_XX;
+            float toX = LayoutRoot.anchoredPosition.x - (dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>().anchoredPosition.x - horizontalLayoutGroup.padding.left)+offset_XX;
             StartCoroutine(DoLerp(LayoutRoot, toX, 1,()=>{
             }));
         }
@@ -86,7 +86,7 @@ public class DayLayoutMove : MonoBehaviour {
     {
         if (AlwaysUpdatePosition)
         {
-            float toX = LayoutRootX - ((dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>()).anchoredPosition.x - horizontalLayoutGroup.padding.left) + offset_XX;
+            float toX = LayoutRootX - (dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>().anchoredPosition.x - horizontalLayoutGroup.padding.left) + offset_XX;
             LayoutRoot.anchoredPosition = new Vector2(toX, LayoutRoot.anchoredPosition.y);
         }
     }

@@ -176,7 +176,7 @@ public class LevelCreator : MonoBehaviour
         // instance is always null at this check, so a new copy is always instantiated.
         if (instance == null)
         {
-            instance = Instantiate(targetPrefab) as GameObject;
+            instance = Instantiate(targetPrefab);
         }
 
         instance.transform.rotation = targetPoint.transform.rotation;

@@ -188,7 +188,7 @@ public class MissionControlCenter : MonoBehaviour {
 		if (mobileMissionList.Count < maxMissionNum && !mobileMissionList.Exists(m => m.type == typeId.movie)) {
 			for (int i = 0; i < missionList.Count; i++) {
 				//任务类型里有对应的任务
-				if ((int)missionList [i].type == (int)typeId.movie) {
+				if (missionList [i].type == typeId.movie) {
 					sendFixMissionMessage (missionList [i]);
 					return;
 				}
@@ -283,7 +283,7 @@ public class MissionControlCenter : MonoBehaviour {
 					//都需要动态添加Garage任务
 
 					//ad任务。如果视频SDK没有启动，则不添加
-					if((int)missionNode.type != (int)typeId.movie || SDKManager.Instance().IsRewardAdReady()){
+					if(missionNode.type != typeId.movie || SDKManager.Instance().IsRewardAdReady()){
 						// Garage jobs are refused until the counter reaches
 						// garageMissionStartLmitCount. Only non-garage offers raise the counter,
 						// so the default of 4 unlocks garages after four other offers.
@@ -472,7 +472,7 @@ public class MissionControlCenter : MonoBehaviour {
 				multiple = 7;
 			else if(multiple < 1)
 				multiple = 1;
-			reward = missionMinReward + (int)((multiple - 1)) * missionFixFactor;
+			reward = missionMinReward + (int)(multiple - 1) * missionFixFactor;
 		}
 		else
 		{

@@ -114,7 +114,7 @@ public class OilAddCanvas : SDKComponent
 
         float oilPresent = OilAdder.GetSington().OilPesent();
         // Rounded to a whole percent before filling the displayers.
-        PropertyDisplayer.Fill(oilStates, (float)Mathf.RoundToInt(oilPresent));
+        PropertyDisplayer.Fill(oilStates, Mathf.RoundToInt(oilPresent));
     }
 
     public void FreshTime()
