@@ -108,8 +108,7 @@ public class CurvySplineMeshMaker : MonoBehaviour {
     /// Always returns false, so CheckInEditAndUpdate never rebuilds.
     /// </summary>
     private bool CheckInEdit() {
-        bool result = false;
-        return result;
+        return false;
     }
 
     public virtual void SetMesh(Mesh targetMesh) {
@@ -133,8 +132,7 @@ public class CurvySplineMeshMaker : MonoBehaviour {
         // Copies the spline's placement so local-space samples line up with the spline; this
         // happens only when the spline lives on another object.
         if (targetCurvySpline != null && targetCurvySpline.gameObject != gameObject) {
-            var targetPosition = targetCurvySpline.gameObject.transform.position;
-            gameObject.transform.position = targetPosition;
+            gameObject.transform.position = targetCurvySpline.gameObject.transform.position;
             gameObject.transform.rotation = targetCurvySpline.gameObject.transform.rotation;
             gameObject.transform.parent = targetCurvySpline.gameObject.transform.parent;
             gameObject.transform.localScale = targetCurvySpline.gameObject.transform.localScale;
@@ -325,7 +323,6 @@ public class CurvySplineMeshMaker : MonoBehaviour {
         // A floor on the step keeps each iteration moving forward, and the safety counter caps the
         // search at 10000 steps.
         stepSize = Mathf.Max(0.0001f, stepSize);
-        float start_tf = tf;
         Vector3 start_forward = GetTangent(spline,tf);
         Vector3 res = Vector3.zero;
         float last_angle = 0;

@@ -52,7 +52,6 @@ public class DayLayoutMove : MonoBehaviour {
 
     public bool doFresh()
     {
-        int nowDayNum = PlayerPrefs.GetInt("DayNumber", 0);
         //投有出现 不会触发布局根节点的移动
         if ( dailyBonusControl.dayList.Count <= showNumber)
         {

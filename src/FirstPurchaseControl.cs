@@ -43,8 +43,7 @@ public class FirstPurchaseControl : MonoBehaviour
 	public void FistPurchase( FirstPurchaseItem evt ) 
 	{
         AnalyticsEvent.LogItemSuccessEvent(analyticsKeyWord + " -> " + evt.item.purchaseId + " promotion: " + evt.sellPromotionInfoItem.purchaseId + " - purchased");
-        GDEUnLockItemData item = evt.item;
-        RewardItem(this, item, analyticsKeyWord);
+        RewardItem(this, evt.item, analyticsKeyWord);
         evt.ShowItemAniamtor();
 	}
 

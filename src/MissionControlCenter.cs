@@ -378,7 +378,6 @@ public class MissionControlCenter : MonoBehaviour {
 			else
 			{
 				//点击任务刷新导航
-				MapControlCenter mapCenter = MapControlCenter.single;
 				GpsControlCenter gpsCenter = GpsControlCenter.single;
 				gpsCenter.changeNavigationPoint(currentMission, CarParkGameRule.instanse.userCar.transform, currentMission.transform);
 				gpsCenter.currentNavigationPath = currentMission.path;
@@ -399,8 +398,7 @@ public class MissionControlCenter : MonoBehaviour {
 	public void deleteMission(MissionBaseNode missionNode)
 	{
 		missionNode.deleteMission();
-		GpsControlCenter gpsCenter = GpsControlCenter.single;
-		gpsCenter.deletenavigationPath(missionNode);
+		GpsControlCenter.single.deletenavigationPath(missionNode);
 		missionList.Remove(missionNode);
 		mobileMissionList.Remove(missionNode);
 	}
@@ -520,9 +518,7 @@ public class MissionControlCenter : MonoBehaviour {
 		mobileSystem.selectMissionBtn.clickChange();
 		mobileSystem.getMission();
 		if (ModeInfo.GetSington ().IsInLevelMode) {
-			MapControlCenter mapCenter = MapControlCenter.single;
-			GpsControlCenter gpsCenter = GpsControlCenter.single;
-			gpsCenter.changeNavigationMap (mapCenter.ingameMap);
+			GpsControlCenter.single.changeNavigationMap (MapControlCenter.single.ingameMap);
 		}
 	}
 

@@ -58,8 +58,7 @@ public class MissionGetThing : MonoBehaviour {
 	public void setPeoplPosition()
 	{
 		Transform driver = userCarDriverAnimator.driver.transform;
-		BagLoader bagloader = userPartyBus.bagloader;
-		bagloader.loadBag (type);
+		userPartyBus.bagloader.loadBag (type);
 		driver.position = animationPeoplePosition.position;
 		// Each call makes a new Item and overwrites the reference, so destroyItem only removes the
 		// latest one.

@@ -32,8 +32,7 @@ public class MobileIcon : MonoBehaviour
 
     public void freshMissionInfoPanel()
     {
-        MissionBaseNode mission = MissionControlCenter.single.currentMission;
-        missionIcon.sprite = mission.missionIcon;
+        missionIcon.sprite = MissionControlCenter.single.currentMission.missionIcon;
         missionInfo.text = mobileSystem.missionInfo.text;
     }
 }

@@ -61,18 +61,16 @@ public class ModeInfo : MonoBehaviour
     /// </summary>
     public Vector3 oldCarPosition()
     {
-        Vector3 nowP = new Vector3(PlayerPrefs.GetFloat(carPosition_X),
+        return new Vector3(PlayerPrefs.GetFloat(carPosition_X),
             PlayerPrefs.GetFloat(carPosition_Y),
             PlayerPrefs.GetFloat(carPosition_Z));
-        return nowP;
     }
 
     public Vector3 oldCarAngle()
     {
-        Vector3 nowP = new Vector3(PlayerPrefs.GetFloat(carAngle_X),
+        return new Vector3(PlayerPrefs.GetFloat(carAngle_X),
             PlayerPrefs.GetFloat(carAngle_Y),
             PlayerPrefs.GetFloat(carAngle_Z));
-        return nowP;
     }
 
     void Start()

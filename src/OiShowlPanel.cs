@@ -118,8 +118,7 @@ public class OiShowlPanel : MonoBehaviour
         }
         else
         {
-            float remainTime = oilsinton.remainAddoilTime;
-            oilsinton.SetTime(remainText, remainTime);
+            oilsinton.SetTime(remainText, oilsinton.remainAddoilTime);
             pesentText.text = ((int)oilsinton.OilPesent()).ToString() + "%";
             // OilPesent is on a 0 to 100 scale, so 50 becomes a fillAmount of 0.5.
             pesentImage.fillAmount = oilsinton.OilPesent() / 100;

@@ -112,9 +112,8 @@ public class OilAddCanvas : SDKComponent
     {
         FreshTime();
 
-        float oilPresent = OilAdder.GetSington().OilPesent();
         // Rounded to a whole percent before filling the displayers.
-        PropertyDisplayer.Fill(oilStates, Mathf.RoundToInt(oilPresent));
+        PropertyDisplayer.Fill(oilStates, Mathf.RoundToInt(OilAdder.GetSington().OilPesent()));
     }
 
     public void FreshTime()

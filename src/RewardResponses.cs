@@ -47,8 +47,7 @@ public class RewardResponses : MonoBehaviour {
 	{
 		int oldReward = int.Parse(TargetText.text.ToString());
         // The cast truncates: 150 at 0.33 gives 49.
-        int additonReward = (int)(oldReward * pesent);
-        CoinRewardWithAnimCoin(additonReward);
+        CoinRewardWithAnimCoin((int)(oldReward * pesent));
 	}
 
 	public void CoinRewardWithAnimCoin(int targetAdditionReward)

@@ -117,8 +117,7 @@ public class TransformAdjust : MonoBehaviour
 					// axes.
 					if (targetSpace == TransformAdjustSpace.Local || targetProperties == TransformProperties.Scale)
 					{
-						Vector3 tarValue = adjustValue + oldValue;
-						CurrentValue = tarValue;
+						CurrentValue = adjustValue + oldValue;
 					}
 					else if (targetSpace == TransformAdjustSpace.Self)
 					{
@@ -179,8 +178,7 @@ public class TransformAdjust : MonoBehaviour
 				break;
 			case TransformAdjustCalculation.SetValue:
 				{
-					Vector3 tarValue = adjustValue;
-					CurrentValue = tarValue;
+					CurrentValue = adjustValue;
 				}
 				break;
 		}
