@@ -123,9 +123,9 @@ public class CarParkGameRule : MonoBehaviour
         gameUI.SetActive(false);
     }
 
-    public void showGetRewardPanel(bool flag)
+    public void showGetRewardPanel(bool show)
     {
-        getRewardPanel.SetActive(flag);
+        getRewardPanel.SetActive(show);
     }
 
     /// <summary>

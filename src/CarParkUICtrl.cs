@@ -190,7 +190,7 @@ public class CarParkUICtrl : MonoBehaviour
         }
     }
 
-    public void SetControlShow(bool bol)
+    public void SetControlShow(bool show)
     {
         // Unity's bool conversion treats a destroyed object as missing as well as a null one.
         if (!controlButtonsRoot)
@@ -198,7 +198,7 @@ public class CarParkUICtrl : MonoBehaviour
             return;
         }
 
-        if (bol)
+        if (show)
         {
             // Scaling to zero hides the buttons without deactivating them, so their objects and
             // components stay active.

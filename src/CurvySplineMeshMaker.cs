@@ -197,20 +197,20 @@ public class CurvySplineMeshMaker : MonoBehaviour {
     /// when the control-point check fails.
     /// </summary>
     public bool GetSegmentPointTfWithCheckError(CurvySpline sectionSpline, ref List<float> meshSegmentPointTfs, MeshSegmentExtrusion Extrusion,float ExtrusionParameter, float FromTF, float ToTF) {
-        bool checkFlag = false;
+        bool hasError = false;
         // Refreshes first so segment distances and length are current before sampling.
         CurvySplineAdapter.ForceRefresh(sectionSpline);
         //控制点不足
         if (sectionSpline.ControlPointCount < 2) {
             Debug.LogError("Point Count Limit Large Than 1");
-            checkFlag = true;
+            hasError = true;
         }
         meshSegmentPointTfs = GetSegmentPointTf(sectionSpline, Extrusion, ExtrusionParameter, FromTF, ToTF);
         if (meshSegmentPointTfs.Count == 0) {
             Debug.LogError("Error Tf Range Or ExtrusionParameter");
-            checkFlag = true;
+            hasError = true;
         }
-        return checkFlag;
+        return hasError;
     }
 
     public List<float> GetSegmentPointTf(CurvySpline Spline, MeshSegmentExtrusion Extrusion, float ExtrusionParameter, float FromTF=0, float ToTF=1) {

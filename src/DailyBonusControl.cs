@@ -169,13 +169,13 @@ public class DailyBonusControl : MonoBehaviour
         }
     }
 
-    void SetActive<T>(T item, bool flag) where T : Component
+    void SetActive<T>(T item, bool active) where T : Component
     {
-        UnlockTypePanel.ToggleOjectActive<T>(item, flag);
+        UnlockTypePanel.ToggleOjectActive<T>(item, active);
     }
-    void SetActive(GameObject item, bool flag)
+    void SetActive(GameObject item, bool active)
     {
-        UnlockTypePanel.ToggleOjectActive(item, flag);
+        UnlockTypePanel.ToggleOjectActive(item, active);
     }
 
     public void OnClickGetRewards()

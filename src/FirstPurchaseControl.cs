@@ -40,11 +40,11 @@ public class FirstPurchaseControl : MonoBehaviour
         rightButton.onClick.RemoveListener(OnRight);
     }
 
-	public void FistPurchase( FirstPurchaseItem evt ) 
+	public void FistPurchase( FirstPurchaseItem purchaseItem ) 
 	{
-        AnalyticsEvent.LogItemSuccessEvent(analyticsKeyWord + " -> " + evt.item.purchaseId + " promotion: " + evt.sellPromotionInfoItem.purchaseId + " - purchased");
-        RewardItem(this, evt.item, analyticsKeyWord);
-        evt.ShowItemAniamtor();
+        AnalyticsEvent.LogItemSuccessEvent(analyticsKeyWord + " -> " + purchaseItem.item.purchaseId + " promotion: " + purchaseItem.sellPromotionInfoItem.purchaseId + " - purchased");
+        RewardItem(this, purchaseItem.item, analyticsKeyWord);
+        purchaseItem.ShowItemAniamtor();
 	}
 
     public void OnLeft()

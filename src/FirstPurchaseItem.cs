@@ -177,20 +177,20 @@ public class FirstPurchaseItem : SDKComponent {
 		gameObject.name = sellPromotionInfoItem.Key;
 	}
 
-	public void SetAvailbale(bool flag)
+	public void SetAvailbale(bool available)
 	{
-		ToggleActive(availableFlags, flag);
-		ToggleActive(unavailableFlags, (!flag));
+		ToggleActive(availableFlags, available);
+		ToggleActive(unavailableFlags, (!available));
 	}
 
-	static void ToggleActive(List<GameObject> list, bool flag)
+	static void ToggleActive(List<GameObject> list, bool active)
 	{
-		UnlockTypePanel.ToggleOjectActive(list, flag);
+		UnlockTypePanel.ToggleOjectActive(list, active);
     }
 
-	static void ToggleActive(GameObject obj, bool flag)
+	static void ToggleActive(GameObject obj, bool active)
 	{
-		UnlockTypePanel.ToggleOjectActive(obj, flag);
+		UnlockTypePanel.ToggleOjectActive(obj, active);
 	}
 
     /// <summary>

@@ -75,24 +75,24 @@ public class FirstPurchaseSingleton : MonoBehaviour
 	{
 		// True only when enough levels are played and the reward is unclaimed. Example: with
 		// requireLevelCount 3, two played levels give false.
-		bool flag = true;
+		bool isAvailable = true;
 
 		if (RatemeLevelHandler.PlayedLevelCount() < requireLevelCount)
 		{
-			flag = false;
+			isAvailable = false;
 		}
 		else
 		{
-			flag = true;
+			isAvailable = true;
 		}
 
-		if (flag && FirstPurchaseReward)
+		if (isAvailable && FirstPurchaseReward)
 		{
-			flag = false;
+			isAvailable = false;
 		}
 	
-		Debug.Log(GetType().ToString() + " --> Check State : " + flag);
-        return flag;
+		Debug.Log(GetType().ToString() + " --> Check State : " + isAvailable);
+        return isAvailable;
 	}
     
 	public void Awake()

@@ -233,8 +233,8 @@ public class InfoWindowsCtrl : SDKComponent {
             sington.itembuyText.text = itemtext;
         } else {
             sington.itembuyText.transform.parent.gameObject.SetActive(false);
-            var a = sington.watchOBJ.transform.localPosition;
-            sington.watchOBJ.transform.localPosition = new Vector3(0, a.y, a.z);
+            var watchPosition = sington.watchOBJ.transform.localPosition;
+            sington.watchOBJ.transform.localPosition = new Vector3(0, watchPosition.y, watchPosition.z);
         }
         sington.messTarget = target;
         sington.messFunction = buyFunction;

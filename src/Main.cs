@@ -82,13 +82,13 @@ public class Main : MonoBehaviour
         if (item.goodCount > 0) item.goodCount -= 1;
     }
 
-    public string GetLevelDataKey(int i)
+    public string GetLevelDataKey(int level)
     {
-        return "Level" + i;
+        return "Level" + level;
     }
 
-    public GDELevelDataData GetNowLevelData(int i)
+    public GDELevelDataData GetNowLevelData(int level)
     {
-        return GDEDataExtensions.TryGetCustom<GDELevelDataData>(GetLevelDataKey(i));
+        return GDEDataExtensions.TryGetCustom<GDELevelDataData>(GetLevelDataKey(level));
     }
 }

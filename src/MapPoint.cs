@@ -9,9 +9,9 @@ public class MapPoint : MonoBehaviour
     public bool isTween;
     public float tweenSpeed = 6;
 
-    public void ToggleMapPointTween(bool flag)
+    public void ToggleMapPointTween(bool isOn)
     {
-        isTween = flag;
+        isTween = isOn;
         transform.localScale = Vector3.one;
     }
 

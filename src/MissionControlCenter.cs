@@ -150,13 +150,13 @@ public class MissionControlCenter : MonoBehaviour {
 
 	public void initMissionIcons()
 	{
-		MissionBaseNode[] missionList = FindObjectsOfType<MissionBaseNode> ();
-		for (int i = 0; i< missionList.Length; i++) {
+		MissionBaseNode[] allMissions = FindObjectsOfType<MissionBaseNode> ();
+		for (int i = 0; i< allMissions.Length; i++) {
 			// The icon list is indexed by the numeric value of type, so it needs one entry per
 			// type value in that order.
-			missionList[i].missionIcon = missionIconList[(int)missionList[i].type];
+			allMissions[i].missionIcon = missionIconList[(int)allMissions[i].type];
 		}
-		MapControlCenter.single.MaxMissionNum = missionList.Length;
+		MapControlCenter.single.MaxMissionNum = allMissions.Length;
 	}
 	
 	public void initgarageMissions()
@@ -264,9 +264,9 @@ public class MissionControlCenter : MonoBehaviour {
 				// removed from missionList for good, so the loop ends when a job is usable or the
 				// list is empty.
 				while (true){
-					int rd = UnityEngine.Random.Range(0,missionList.Count);
-					MissionGrade missionGrade = missionList[rd].missionGrade;
-					missionNode = missionList[rd];
+					int randomIndex = UnityEngine.Random.Range(0,missionList.Count);
+					MissionGrade missionGrade = missionList[randomIndex].missionGrade;
+					missionNode = missionList[randomIndex];
 					bool isSpecialMission = missionGrade == MissionGrade.high || missionGrade == MissionGrade.medium;
 					if (findRepeatMission (missionGrade, missionNode.type, missionNode.id, isSpecialMission)){
 						missionList.Remove(missionNode);
@@ -522,17 +522,17 @@ public class MissionControlCenter : MonoBehaviour {
 		}
 	}
 
-	public static void ToggleItem(GameObject item, bool flag){
+	public static void ToggleItem(GameObject item, bool active){
 		//action
-		if (item != null && item.activeSelf != flag){
-			item.SetActive(flag);
+		if (item != null && item.activeSelf != active){
+			item.SetActive(active);
 		}
 	}
 	
-	public static void ToggleItem<T>(T item, bool flag) where T : Component{
+	public static void ToggleItem<T>(T item, bool active) where T : Component{
 		//action
-		if (item != null && item.gameObject.activeSelf != flag){
-			item.gameObject.SetActive(flag);
+		if (item != null && item.gameObject.activeSelf != active){
+			item.gameObject.SetActive(active);
 		}
 	}
     

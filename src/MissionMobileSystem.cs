@@ -81,19 +81,19 @@ public class MissionMobileSystem : MonoBehaviour
     /// A button auto-selects if it is the current or selected one, or, when neither is set, if it
     /// sits first in the list.
     /// </summary>
-    public bool CheckAutoSelectMissionButton(MobileMissionButton evt)
+    public bool CheckAutoSelectMissionButton(MobileMissionButton btn)
     {
-        if (evt == null)
+        if (btn == null)
         {
             return false;
         }
         else
         {
-            if (currentMissionBtn == evt || selectMissionBtn == evt)
+            if (currentMissionBtn == btn || selectMissionBtn == btn)
             {
                 return true;
             }
-            else if (currentMissionBtn == null && selectMissionBtn == null && evt.transform.GetSiblingIndex() == 0)
+            else if (currentMissionBtn == null && selectMissionBtn == null && btn.transform.GetSiblingIndex() == 0)
             {
                 return true;
             }

@@ -41,9 +41,9 @@ public class OiShowlPanel : MonoBehaviour
         return false;
     }
 
-    public void ToggleWarning(bool flag)
+    public void ToggleWarning(bool warning)
     {
-        if (flag)
+        if (warning)
         {
             //播放提示警告声音
             {
@@ -69,14 +69,14 @@ public class OiShowlPanel : MonoBehaviour
         }
 
         //显示标记
-        if (warningFlag != null && warningFlag.activeSelf != flag)
+        if (warningFlag != null && warningFlag.activeSelf != warning)
         {
-            warningFlag.SetActive(flag);
+            warningFlag.SetActive(warning);
         }
 
 
         //是否需要振动
-        if (flag && useDeviceVibrate)
+        if (warning && useDeviceVibrate)
         {
             // Called every frame while warning, so vibration is throttled to one per
             // vibrateIntervalTimeLimit seconds.
@@ -125,11 +125,11 @@ public class OiShowlPanel : MonoBehaviour
         }
     }
 
-    public void ToggleButton<T>(T target, bool flag) where T : Component
+    public void ToggleButton<T>(T target, bool active) where T : Component
     {
-        if (target != null && target.gameObject.activeSelf != flag)
+        if (target != null && target.gameObject.activeSelf != active)
         {
-            target.gameObject.SetActive(flag);
+            target.gameObject.SetActive(active);
         }
     }
 

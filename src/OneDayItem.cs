@@ -28,10 +28,10 @@ public class OneDayItem : MonoBehaviour
         todayMark.SetActive(true);
     }
 
-    /// <summary>flag: today's normal reward can still be claimed.</summary>
-    public void SetGetNomalReward(bool flag)
+    /// <summary>canGet: today's normal reward can still be claimed.</summary>
+    public void SetGetNomalReward(bool canGet)
     {
-        nomalRewardMark.SetActive(flag);
+        nomalRewardMark.SetActive(canGet);
     }
 
     public void SetWatchAds()

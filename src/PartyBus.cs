@@ -10,8 +10,8 @@ public class PartyBus : MonoBehaviour
     // The seat a passenger of a passenger job rides on.
     public PassagerLoader passagerSeat;
 
-    public void SetFirstState(bool flag)
+    public void SetFirstState(bool canControl)
     {
-        GetComponent<RMCRealisticMotorcycleController>().canControl = flag;
+        GetComponent<RMCRealisticMotorcycleController>().canControl = canControl;
     }
 }

@@ -25,39 +25,39 @@ public static class UnlockTypePanel
         return "$" + float.Parse(usd.Replace("$", string.Empty), CultureInfo.InvariantCulture).ToString("0.00", CultureInfo.InvariantCulture);
     }
 
-    public static void ToggleOjectActive(GameObject item, bool flag)
+    public static void ToggleOjectActive(GameObject item, bool active)
     {
-        if (item != null && item.activeSelf != flag)
+        if (item != null && item.activeSelf != active)
         {
-            item.SetActive(flag);
+            item.SetActive(active);
         }
     }
 
-    public static void ToggleOjectActive(List<GameObject> items, bool flag)
+    public static void ToggleOjectActive(List<GameObject> items, bool active)
     {
         for (int i = 0; i < items.Count; i++)
         {
-            ToggleOjectActive(items[i], flag);
+            ToggleOjectActive(items[i], active);
         }
     }
 
-    public static void ToggleOjectActive<T>(T item, bool flag) where T : Component
+    public static void ToggleOjectActive<T>(T item, bool active) where T : Component
     {
         if (item != null)
         {
-            ToggleOjectActive(item.gameObject, flag);
+            ToggleOjectActive(item.gameObject, active);
         }
     }
 
     /// <summary>
-    /// Sorts a panel's items into the lists to show (flag true) or hide; an item that any matching
+    /// Sorts a panel's items into the lists to show (matched true) or hide; an item that any matching
     /// panel shows is not hidden by another.
     /// </summary>
-    public static void AddList(ref List<GameObject> show, ref List<GameObject> hide, List<GameObject> items, bool flag)
+    public static void AddList(ref List<GameObject> show, ref List<GameObject> hide, List<GameObject> items, bool matched)
     {
         for (int i = 0; i < items.Count; i++)
         {
-            if (flag)
+            if (matched)
             {
                 hide.Remove(items[i]);
                 show.Add(items[i]);
