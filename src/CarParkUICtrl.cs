@@ -86,11 +86,11 @@ public class CarParkUICtrl : MonoBehaviour
         {
             // The trailing true makes the delay ignore timeScale, so the panel still hides while
             // the game is paused. The id lets OpenPause cancel it.
-            DOVirtual.DelayedCall(1, () => { pause.SetActive(false); }, true).SetId("ClosePause");
+            DOVirtual.DelayedCall(hideMenuDuration, () => { pause.SetActive(false); }, true).SetId("ClosePause");
         }
         else
         {
-            DOVirtual.DelayedCall(1, () => { freeModePausePanel.SetActive(false); }, true).SetId("ClosePause");
+            DOVirtual.DelayedCall(hideMenuDuration, () => { freeModePausePanel.SetActive(false); }, true).SetId("ClosePause");
         }
     }
 

@@ -63,7 +63,7 @@ public class DayLayoutMove : MonoBehaviour {
 
     public int Daynumber()
     {
-	    int nowDayNum= PlayerPrefs.GetInt("DayNumber");
+	    int nowDayNum= PlayerPrefs.GetInt(DailyBonusControl.DayNumber);
 	    if (nowDayNum <= 0)
 	    {
 	        nowDayNum = 0;

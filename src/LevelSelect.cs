@@ -35,7 +35,7 @@ public class LevelSelect : MonoBehaviour {
         }
 
         // Ten levels per page: level 1 to 10 is page 0 and level 11 is page 1.
-        pageSelect.nowPage =  (Main.Sington().GetUserData().nowlevel-1)/10;
+        pageSelect.nowPage =  (Main.Sington().GetUserData().nowlevel-1)/pageSelect.pageSize;
 	}
  
     public void Back()
