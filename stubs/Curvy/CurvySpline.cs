@@ -4,19 +4,6 @@ using UnityEngine;
 
 namespace FluffyUnderware.Curvy
 {
-    // The spline's interpolation, held by the number of src/'s CurvyInterpolation (Linear = 0, CatmullRom = 1, TCB = 2, Bezier = 3).
-    // That enum lives in the game assembly, which this one cannot see: a CurvyInterpolation value converts to this type,
-    // so `spline.Interpolation != CurvyInterpolation.Linear` and `spline.Interpolation = CurvyInterpolation.Linear` compile in src/.
-    public struct SplineInterpolation
-    {
-        public int value;
-        public static implicit operator SplineInterpolation(System.Enum e) { return new SplineInterpolation { value = System.Convert.ToInt32(e) }; }
-        public static bool operator ==(SplineInterpolation a, SplineInterpolation b) { return a.value == b.value; }
-        public static bool operator !=(SplineInterpolation a, SplineInterpolation b) { return a.value != b.value; }
-        public override bool Equals(object o) { return o is SplineInterpolation s && s.value == value; }
-        public override int GetHashCode() { return value; }
-    }
-
     public class CurvySplineSegment
     {
         public float Distance;   // start of this segment along the spline
@@ -30,11 +17,11 @@ namespace FluffyUnderware.Curvy
     public class CurvySpline : MonoBehaviour
     {
         const int Steps = 20;
-        public SplineInterpolation Interpolation = new SplineInterpolation { value = 1 };
+        public CurvyInterpolation Interpolation = CurvyInterpolation.CatmullRom;
         List<CurvySplineSegment> segments;
         float length;
 
-        bool Linear { get { return Interpolation.value == 0; } }
+        bool Linear { get { return Interpolation == CurvyInterpolation.Linear; } }
 
         public int ControlPointCount { get { return transform.childCount; } }
 

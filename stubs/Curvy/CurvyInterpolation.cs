@@ -1,3 +1,4 @@
+// Stand-in for Curvy: its interpolation enum, the type of CurvySpline.Interpolation.
 namespace FluffyUnderware.Curvy
 {
     /// <summary>
