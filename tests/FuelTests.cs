@@ -7,7 +7,7 @@ using Xunit;
 
 public class FuelTests : TestBase
 {
-    const string Canvas = "OilAddCanvas(Clone)";
+    const string OilCanvas = "OilAddCanvas(Clone)";
 
     static GDEUserDataData User => Main.Sington().GetUserData();
     static RMCRealisticMotorcycleController Bike => Find<RMCRealisticMotorcycleController>("World/Bike");
@@ -51,7 +51,7 @@ public class FuelTests : TestBase
         Assert.Equal(0, User.gameOil);
         Assert.False(Bike.canControl);
         EngineHost.Run(0.2f);
-        Assert.NotNull(Find(Canvas));
+        Assert.NotNull(Find(OilCanvas));
     }
 
     [Fact]
@@ -90,8 +90,8 @@ public class FuelTests : TestBase
         LoadIngame();
         Drive(8000);
         OpenCanvas();
-        Assert.False(Find(Canvas + "/CoinBuy/Mask").activeSelf);
-        EngineHost.Click(Find(Canvas + "/CoinBuy"));
+        Assert.False(Find(OilCanvas + "/CoinBuy/Mask").activeSelf);
+        EngineHost.Click(Find(OilCanvas + "/CoinBuy"));
         EngineHost.Step();
         Assert.Equal("Not enough cash!\nDo you wanna buy some?", Find<Text>("Canvas/Dialog(Clone)/Info").text);
         Assert.Equal(5000, Main.Sington().nowCoins);
@@ -100,11 +100,11 @@ public class FuelTests : TestBase
         Assert.NotNull(Find("Canvas/ShopPanle(Clone)"));
 
         Main.Sington().nowCoins = 8000;
-        EngineHost.Click(Find(Canvas + "/CoinBuy"));
+        EngineHost.Click(Find(OilCanvas + "/CoinBuy"));
         EngineHost.Step();
         Assert.Equal(1000, Main.Sington().nowCoins);
         Assert.InRange(User.gameOil, 49.9f, 50.1f);
-        Assert.Null(Find(Canvas));
+        Assert.Null(Find(OilCanvas));
     }
 
     [Fact]
@@ -115,15 +115,15 @@ public class FuelTests : TestBase
         EngineHost.Run(0.2f);
         Assert.False(Bike.canControl);
         RewardedAdNetwork.IsReady = false;                   // no ad to play: nothing is added
-        EngineHost.Click(Find(Canvas + "/WatchAd"));
+        EngineHost.Click(Find(OilCanvas + "/WatchAd"));
         EngineHost.Run(1.2f);
         Assert.InRange(User.gameOil, -0.1f, 0.1f);
         RewardedAdNetwork.IsReady = true;
-        EngineHost.Click(Find(Canvas + "/WatchAd"));
+        EngineHost.Click(Find(OilCanvas + "/WatchAd"));
         EngineHost.Run(1.2f);
         Assert.InRange(User.gameOil, 49.9f, 50.1f);
         Assert.True(Bike.canControl);
-        Assert.Null(Find(Canvas));
+        Assert.Null(Find(OilCanvas));
     }
 
     [Fact]
@@ -132,11 +132,11 @@ public class FuelTests : TestBase
         LoadIngame();
         Drive(6000);
         OpenCanvas();
-        EngineHost.Click(Find(Canvas + "/Buy"));
+        EngineHost.Click(Find(OilCanvas + "/Buy"));
         EngineHost.Run(1);
         Assert.Contains("OilKey_2.99", Unibiller.pendingPurchases);
         Assert.InRange(User.gameOil, 39.9f, 40.1f);
-        Assert.NotNull(Find(Canvas));
+        Assert.NotNull(Find(OilCanvas));
 
         Unibiller.CompletePurchase("OilKey_2.99");
         EngineHost.Step();
@@ -144,17 +144,17 @@ public class FuelTests : TestBase
         Assert.True(OilAdder.GetSington().IsRealMoneyOilBuyState);
         Assert.True(OilAdder.GetSington().foreverOil);
         Assert.False(Find("Canvas/HUD/Oil/Add").activeSelf);
-        Assert.Null(Find(Canvas));
+        Assert.Null(Find(OilCanvas));
 
         // The bought tank stays full while driving, and a canvas shows every option masked.
         Drive(30000);
         Assert.Equal(100, User.gameOil);
         Find<OiShowlPanel>("Canvas/HUD/Oil").OnBuyOil();
         EngineHost.Run(0.2f);
-        Assert.True(Find(Canvas + "/WatchAd/Mask").activeSelf);
-        Assert.True(Find(Canvas + "/CoinBuy/Mask").activeSelf);
-        Assert.True(Find(Canvas + "/Buy/Mask").activeSelf);
-        Assert.False(Find(Canvas + "/WaitBuy").activeSelf);
+        Assert.True(Find(OilCanvas + "/WatchAd/Mask").activeSelf);
+        Assert.True(Find(OilCanvas + "/CoinBuy/Mask").activeSelf);
+        Assert.True(Find(OilCanvas + "/Buy/Mask").activeSelf);
+        Assert.False(Find(OilCanvas + "/WaitBuy").activeSelf);
     }
 
     [Fact]
@@ -163,13 +163,13 @@ public class FuelTests : TestBase
         LoadIngame();
         OilAdder.GetSington().IsRealMoneyOilBuyState = true;
         OpenCanvas();
-        Assert.True(Find(Canvas + "/WaitBuy").activeSelf); // 24 h, not for good
-        Assert.False(Find(Canvas + "/Buy/Mask").activeSelf);
+        Assert.True(Find(OilCanvas + "/WaitBuy").activeSelf); // 24 h, not for good
+        Assert.False(Find(OilCanvas + "/Buy/Mask").activeSelf);
 
         OilAdder.GetSington().IsRealMoneyOilBuyState = false;
         EngineHost.Step();
-        Assert.False(Find(Canvas + "/WaitBuy").activeSelf);
-        Assert.True(Find(Canvas + "/WatchAd/Mask").activeSelf); // full tank: nothing to refill
+        Assert.False(Find(OilCanvas + "/WaitBuy").activeSelf);
+        Assert.True(Find(OilCanvas + "/WatchAd/Mask").activeSelf); // full tank: nothing to refill
     }
 
     [Fact]
@@ -178,11 +178,11 @@ public class FuelTests : TestBase
         LoadIngame();
         Drive(30000);
         EngineHost.Run(0.2f);
-        EngineHost.Click(Find(Canvas + "/Close"));
+        EngineHost.Click(Find(OilCanvas + "/Close"));
         EngineHost.Step();
-        Assert.Null(Find(Canvas));
+        Assert.Null(Find(OilCanvas));
         EngineHost.Run(0.2f);
-        Assert.NotNull(Find(Canvas));
+        Assert.NotNull(Find(OilCanvas));
         Assert.False(Bike.canControl);
 
         EngineHost.Run(60);
@@ -195,8 +195,8 @@ public class FuelTests : TestBase
     {
         LoadIngame();
         OpenCanvas();
-        Assert.True(Find(Canvas + "/Garage").activeSelf);
-        EngineHost.Click(Find(Canvas + "/Garage"));
+        Assert.True(Find(OilCanvas + "/Garage").activeSelf);
+        EngineHost.Click(Find(OilCanvas + "/Garage"));
         EngineHost.Run(2);
         Assert.Equal("Garage", EngineHost.ActiveScene);
     }

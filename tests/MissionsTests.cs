@@ -48,8 +48,7 @@ public class MissionsTests : TestBase
         Load(1, 1);
         Center.garageMissionStartLmitCount = 1;
         EngineHost.Run(100);
-        var names = Center.mobileMissionList.Select(m => m.missionName).ToList();
-        Assert.Equal(new[] { "GasStation", "Garage" }, names);
+        Assert.Equal(new[] { "GasStation", "Garage" }, Center.mobileMissionList.Select(m => m.missionName).ToList());
         RewardedAdNetwork.IsReady = true;
         EngineHost.Run(20);
         Assert.Contains(Job("Cinema"), Phone.mobileMissions);

@@ -38,9 +38,9 @@ public class ToolsTests : TestBase, IDisposable
         Near(new Vector3(3, 3, 4), Adjust("TranslateSelf").position);
         Near(new Vector3(2, 3, 5), Adjust("TranslateWorld").position);
         Near(new Vector3(0, -1, 0), Adjust("RotateSelf").forward);
-        Transform world = Adjust("RotateWorld");
-        Near(new Vector3(1, 0, 0), world.forward);
-        Near(new Vector3(0, 0, 1), world.up);
+        Transform rotateWorld = Adjust("RotateWorld");
+        Near(new Vector3(1, 0, 0), rotateWorld.forward);
+        Near(new Vector3(0, 0, 1), rotateWorld.up);
         Near(new Vector3(1, 3, 8), Adjust("Multiply").localScale);
         Near(new Vector3(1, 3, 1), Adjust("Divide").localPosition);
         Near(new Vector3(0, 30, 0), Adjust("SetValue").eulerAngles);
