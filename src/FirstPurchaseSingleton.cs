@@ -75,24 +75,24 @@ public class FirstPurchaseSingleton : MonoBehaviour
 	{
 		// True only when enough levels are played and the reward is unclaimed. Example: with
 		// requireLevelCount 3, two played levels give false.
-		bool isAvailable = true;
+		bool flag = true;
 
 		if (RatemeLevelHandler.PlayedLevelCount() < requireLevelCount)
 		{
-			isAvailable = false;
+			flag = false;
 		}
 		else
 		{
-			isAvailable = true;
+			flag = true;
 		}
 
-		if (isAvailable && FirstPurchaseReward)
+		if (flag && FirstPurchaseReward)
 		{
-			isAvailable = false;
+			flag = false;
 		}
 	
-		Debug.Log(GetType().ToString() + " --> Check State : " + isAvailable);
-        return isAvailable;
+		Debug.Log(GetType().ToString() + " --> Check State : " + flag);
+        return flag;
 	}
     
 	public void Awake()
